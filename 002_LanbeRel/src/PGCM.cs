@@ -1,0 +1,9 @@
+namespace LanbeRel
+{
+	public class PGCM : GCM
+	{
+		public PGCM()
+		{
+		}
+	}
+}
