@@ -2211,7 +2211,7 @@ namespace LanbeRel
 
 		private void LoadFromFileEx2()
 		{
-			gcm.GetFileHash(prgBarHash, System.Threading.ThreadPriority.BelowNormal, ref file_crc, ref file_md5, ref file_sha1);
+			gcm.GetFileHash(prgBarHash, System.Threading.ThreadPriority.BelowNormal, out file_crc, out file_md5, out file_sha1);
 			
 			bindingFreeze = true;
 
@@ -3086,7 +3086,7 @@ namespace LanbeRel
 			filter = EscapeFilterValue(filter);
 			filter_end = EscapeFilterValue(filter_end);
 
-			if( fc == Filters.CONTAINS || fc == Filters.NOT_CONTAINS )
+			if( fc == Filters.Like || fc == Filters.NOTLike )
 				filter = "*" + filter + "*";
 
 			return SetupFilterLineEx(field, fc, "'" + filter + "'", "'" + filter_end + "'");
@@ -3098,40 +3098,40 @@ namespace LanbeRel
 
 			switch( fc )
 			{
-				case Filters.EQUAL_TO:
+				case Filters.EqualTo:
 					s = s + "=";
 					break;
-				case Filters.NOT_EQUAL_TO:
+				case Filters.NOTEqualTo:
 					s = s + "<>";
 					break;
-				case Filters.GREATER_THAN:
+				case Filters.GreaterThan:
 					s = s + ">";
 					break;
-				case Filters.GREATER_THAN_EQUAL_TO:
+				case Filters.GreaterThanOrEqual:
 					s = s + ">=";
 					break;
-				case Filters.LESS_THAN:
+				case Filters.LessThan:
 					s = s + "<";
 					break;
-				case Filters.LESS_THAN_EQUAL_TO:
+				case Filters.LessThanOrEqual:
 					s = s + "<=";
 					break;
-				case Filters.CONTAINS:
+				case Filters.Like:
 					s = s + "LIKE ";
 					break;
-				case Filters.NOT_CONTAINS:
+				case Filters.NOTLike:
 					s = s + "NOT LIKE ";
 					break;
-				case Filters.BETWEEN:
+				case Filters.BetweenExclusive:
 					s = s + "<" + filter_end + " AND " + field + ">";
 					break;
-				case Filters.BETWEEN_EQUAL_TO:
+				case Filters.BetweenInclusive:
 					s = s + "<=" + filter_end + " AND " + field + ">=";
 					break;
-				case Filters.OR:
+				case Filters.In:
 					s = s + " IN ";
 					break;
-				case Filters.EXCLUDE:
+				case Filters.NOTIn:
 					s = s + " NOT IN ";
 					break;
 			}

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using FilterControls;
 using LanbeRel.GCWeb;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;

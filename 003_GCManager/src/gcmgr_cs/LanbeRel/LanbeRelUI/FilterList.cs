@@ -147,7 +147,7 @@ namespace LanbeRel
 			// 
 			this.fldPublisherID.DataSource = null;
 			this.fldPublisherID.DisplayMember = null;
-			this.fldPublisherID.FieldType = LanbeRel.FieldType.list;
+			this.fldPublisherID.FieldType = LanbeRel.FieldType.List;
 			this.fldPublisherID.LabelText = "Publisher:";
 			this.fldPublisherID.Location = new System.Drawing.Point(4, 130);
 			this.fldPublisherID.Name = "fldPublisherID";
@@ -173,7 +173,7 @@ namespace LanbeRel
 			// 
 			this.fldRegionID.DataSource = null;
 			this.fldRegionID.DisplayMember = null;
-			this.fldRegionID.FieldType = LanbeRel.FieldType.list;
+			this.fldRegionID.FieldType = LanbeRel.FieldType.List;
 			this.fldRegionID.LabelText = "Region:";
 			this.fldRegionID.Location = new System.Drawing.Point(4, 14);
 			this.fldRegionID.Name = "fldRegionID";
@@ -220,7 +220,7 @@ namespace LanbeRel
 			// 
 			this.fldDiscNo.DataSource = null;
 			this.fldDiscNo.DisplayMember = null;
-			this.fldDiscNo.FieldType = LanbeRel.FieldType.numeric;
+			this.fldDiscNo.FieldType = LanbeRel.FieldType.Integer;
 			this.fldDiscNo.LabelText = "Disc No:";
 			this.fldDiscNo.Location = new System.Drawing.Point(4, 14);
 			this.fldDiscNo.Name = "fldDiscNo";
@@ -247,7 +247,7 @@ namespace LanbeRel
 			// 
 			this.fldLoaderStatus.DataSource = null;
 			this.fldLoaderStatus.DisplayMember = null;
-			this.fldLoaderStatus.FieldType = LanbeRel.FieldType.list;
+			this.fldLoaderStatus.FieldType = LanbeRel.FieldType.List;
 			this.fldLoaderStatus.LabelText = "Loader Status:";
 			this.fldLoaderStatus.Location = new System.Drawing.Point(4, 86);
 			this.fldLoaderStatus.Name = "fldLoaderStatus";
@@ -260,7 +260,7 @@ namespace LanbeRel
 			// 
 			this.fldLoaderComments.DataSource = null;
 			this.fldLoaderComments.DisplayMember = null;
-			this.fldLoaderComments.FieldType = LanbeRel.FieldType.comments;
+			this.fldLoaderComments.FieldType = LanbeRel.FieldType.StringComment;
 			this.fldLoaderComments.LabelText = "Comments:";
 			this.fldLoaderComments.Location = new System.Drawing.Point(4, 154);
 			this.fldLoaderComments.Name = "fldLoaderComments";
@@ -356,7 +356,7 @@ namespace LanbeRel
 			// 
 			this.fldFileSize.DataSource = null;
 			this.fldFileSize.DisplayMember = null;
-			this.fldFileSize.FieldType = LanbeRel.FieldType.numeric;
+			this.fldFileSize.FieldType = LanbeRel.FieldType.Integer;
 			this.fldFileSize.LabelText = "File Size:";
 			this.fldFileSize.Location = new System.Drawing.Point(4, 14);
 			this.fldFileSize.Name = "fldFileSize";
@@ -382,7 +382,7 @@ namespace LanbeRel
 			// 
 			this.fldDumperID.DataSource = null;
 			this.fldDumperID.DisplayMember = null;
-			this.fldDumperID.FieldType = LanbeRel.FieldType.list;
+			this.fldDumperID.FieldType = LanbeRel.FieldType.List;
 			this.fldDumperID.LabelText = "Dumper:";
 			this.fldDumperID.Location = new System.Drawing.Point(4, 14);
 			this.fldDumperID.Name = "fldDumperID";
@@ -395,7 +395,7 @@ namespace LanbeRel
 			// 
 			this.fldDumpComments.DataSource = null;
 			this.fldDumpComments.DisplayMember = null;
-			this.fldDumpComments.FieldType = LanbeRel.FieldType.comments;
+			this.fldDumpComments.FieldType = LanbeRel.FieldType.StringComment;
 			this.fldDumpComments.LabelText = "Comments:";
 			this.fldDumpComments.Location = new System.Drawing.Point(4, 106);
 			this.fldDumpComments.Name = "fldDumpComments";
@@ -501,7 +501,7 @@ namespace LanbeRel
 			// 
 			this.fldVersionID.DataSource = null;
 			this.fldVersionID.DisplayMember = null;
-			this.fldVersionID.FieldType = LanbeRel.FieldType.numeric;
+			this.fldVersionID.FieldType = LanbeRel.FieldType.Integer;
 			this.fldVersionID.LabelText = "Version ID:";
 			this.fldVersionID.Location = new System.Drawing.Point(4, 14);
 			this.fldVersionID.Name = "fldVersionID";
@@ -802,7 +802,7 @@ namespace LanbeRel
 					if (chkLstBxVerified.GetItemChecked(2))
 					tempArr.Add("N");
 				if (tempArr.Count != 0)
-					gl.DoGameDumpFilter("VERIFIED_UNALTERED_DUMP",Filters.matchtype,tempArr);
+					gl.DoGameDumpFilter("VERIFIED_UNALTERED_DUMP",Filters.In,tempArr);
 			}
 
 			gl.SetupForm();
