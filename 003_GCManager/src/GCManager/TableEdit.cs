@@ -233,7 +233,7 @@ namespace LanbeRel
 			dv.Sort = "PUBLISHER_NAME asc";
 			dv.RowFilter = "";
 			cmbBxChoose.DataSource = dv;
-			cmbBxChoose.DisplayMember = "NAME";
+			cmbBxChoose.DisplayMember = "PUBLISHER_NAME";
 			cmbBxChoose.ValueMember = "PUBLISHER_ID";
 			txtID.DataBindings.Add(new Binding("Text",dv,"PUBLISHER_ID"));
 			txtText.DataBindings.Add(new Binding("Text",dv,"PUBLISHER_NAME"));
@@ -243,7 +243,7 @@ namespace LanbeRel
 			gl.SetupGameRegionPublisherComboBox();
 			cmbBxChoose.DataSource = null;
 			cmbBxChoose.DataSource = dv;
-			cmbBxChoose.DisplayMember = "NAME";
+			cmbBxChoose.DisplayMember = "PUBLISHER_NAME";
 			cmbBxChoose.ValueMember = "PUBLISHER_ID";
 		}
 		public void SetForLoaderStatus(GameList gl,GC ds){

@@ -32,7 +32,7 @@ namespace LanbeRel
 
 		private void init()
 		{
-			ptr = 0x2420;
+			ptr = 0x2440;
 			len = 0x1e000;
 		}
 

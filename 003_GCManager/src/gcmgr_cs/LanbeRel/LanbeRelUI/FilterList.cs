@@ -565,7 +565,7 @@ namespace LanbeRel
 
 		private void FilterList_Load(object sender, System.EventArgs e)
 		{
-			this.fldPublisherID.DisplayMember = "NAME";
+			this.fldPublisherID.DisplayMember = "PUBLISHER_NAME";
 			this.fldPublisherID.ValueMember = "PUBLISHER_ID";
 			this.fldPublisherID.DataSource = ds.PUBLISHER;
 			this.fldPublisherID.SetupChkLstBx();
@@ -742,7 +742,7 @@ namespace LanbeRel
 			}
 
 			if (fldVersionText.TextBegin != "")
-				gl.DoGameVersionFilter("VERSION_TEST",fldVersionText.FilterType,fldVersionText.TextBegin,fldVersionText.TextEnd);
+				gl.DoGameVersionFilter("VERSION_TEXT",fldVersionText.FilterType,fldVersionText.TextBegin,fldVersionText.TextEnd);
 
 			// Set filters for GAME_HASH
 			if (fldGameHash.TextBegin != "")
@@ -787,7 +787,7 @@ namespace LanbeRel
 				gl.DoGameDumpFilter("FILE_NAME",fldFileName.FilterType,fldFileName.TextBegin,fldFileName.TextEnd);
 
 			if (fldDumpComments.TextBegin != "")
-				gl.DoGameDumpFilter("DUMP_NOTES",fldDumpComments.FilterType,fldDumpComments.TextBegin);
+				gl.DoGameDumpFilter("DUMP_INFO",fldDumpComments.FilterType,fldDumpComments.TextBegin);
 
 			if (fldDumperID.Array.Count != 0)
 				gl.DoGameDumpFilter("DUMPER_ID",fldDumperID.FilterType,fldDumperID.Array);
