@@ -1044,6 +1044,7 @@ namespace LanbeRel
 			// 
 			this.mnuCancel.Index = 5;
 			this.mnuCancel.Text = "Cancel All Changes";
+			this.mnuCancel.Click += new System.EventHandler(this.btnCancelAll_Click);
 			// 
 			// mnuSep
 			// 
@@ -1055,6 +1056,7 @@ namespace LanbeRel
 			this.mnuExit.Index = 7;
 			this.mnuExit.Shortcut = System.Windows.Forms.Shortcut.CtrlQ;
 			this.mnuExit.Text = "Exit";
+			this.mnuExit.Click += new System.EventHandler(this.mnuExit_Click);
 			// 
 			// btnEdit
 			// 
@@ -1310,9 +1312,9 @@ namespace LanbeRel
 			this.BindingContext[game].EndCurrentEdit();
 
 			lstBxGameName.DataSource = null;
-			lstBxGameName.DataSource = game;
 			lstBxGameName.DisplayMember = "GAME_NAME";
 			lstBxGameName.ValueMember = "GAME_ID";
+			lstBxGameName.DataSource = game;
 
 			lstBxGameName.SelectedValueChanged += new System.EventHandler(this.lstBxGameName_SelectedIndexChanged);
 			lstBxGameName.EndUpdate();
@@ -1391,9 +1393,9 @@ namespace LanbeRel
 			this.BindingContext[game_region].EndCurrentEdit();
 
 			lstBxGameRegion.DataSource = null;
-			lstBxGameRegion.DataSource = game_region;
 			lstBxGameRegion.DisplayMember = "REGION_NAME";
 			lstBxGameRegion.ValueMember = "REGION_ID";
+			lstBxGameRegion.DataSource = game_region;
 
 			lstBxGameRegion.SelectedValueChanged += new System.EventHandler(this.lstBxGameRegion_SelectedIndexChanged);
 			lstBxGameRegion.EndUpdate();
@@ -1413,9 +1415,9 @@ namespace LanbeRel
 			cmbBxPub.DataSource = null;
 			cmbBxPub.DataSource = ds.PUBLISHER.DefaultView;
 			ds.PUBLISHER.DefaultView.Sort = "publisher_name asc";
-			cmbBxPub.DisplayMember = "NAME";
+			cmbBxPub.DisplayMember = "PUBLISHER_NAME";
 			cmbBxPub.ValueMember = "PUBLISHER_ID";
-			cmbBxPub.DataBindings.Clear();
+			RemoveDataBindings(cmbBxPub);
 			cmbBxPub.DataBindings.Add( new System.Windows.Forms.Binding("SelectedValue", game_region_list, "PUBLISHER_ID") );
 		}
 
@@ -1503,9 +1505,9 @@ namespace LanbeRel
 			this.BindingContext[game_disk].EndCurrentEdit();
 
 			lstBxGameDisk.DataSource = null;
-			lstBxGameDisk.DataSource = game_disk;
 			lstBxGameDisk.DisplayMember = "GAME_DISK_NO";
 			lstBxGameDisk.ValueMember = "GAME_DISK_NO";
+			lstBxGameDisk.DataSource = game_disk;
 
 			lstBxGameDisk.SelectedValueChanged += new System.EventHandler(this.lstBxGameDisk_SelectedIndexChanged);
 			lstBxGameDisk.EndUpdate();
@@ -1568,9 +1570,9 @@ namespace LanbeRel
 			this.BindingContext[game_version].EndCurrentEdit();
 
 			lstBxGameVersion.DataSource = null;
-			lstBxGameVersion.DataSource = game_version;
 			lstBxGameVersion.DisplayMember = "VERSION_TEXT";
 			lstBxGameVersion.ValueMember = "GAME_VERSION";
+			lstBxGameVersion.DataSource = game_version;
 
 			lstBxGameVersion.SelectedValueChanged += new System.EventHandler(this.lstBxGameVersion_SelectedIndexChanged);
 			lstBxGameVersion.EndUpdate();
@@ -1641,9 +1643,9 @@ namespace LanbeRel
 			this.BindingContext[game_hash].EndCurrentEdit();
 
 			lstBxGameHash.DataSource = null;
-			lstBxGameHash.DataSource = game_hash;
 			lstBxGameHash.DisplayMember = "GAME_HASH";
 			lstBxGameHash.ValueMember = "GAME_HASH_ID";
+			lstBxGameHash.DataSource = game_hash;
 
 			lstBxGameHash.SelectedValueChanged += new System.EventHandler(this.lstBxGameHash_SelectedIndexChanged);
 			lstBxGameHash.EndUpdate();
@@ -1746,9 +1748,9 @@ namespace LanbeRel
 			this.BindingContext[file_hash].EndCurrentEdit();
 
 			lstBxFileHash.DataSource = null;
-			lstBxFileHash.DataSource = file_hash;
 			lstBxFileHash.DisplayMember = "FILE_MD5";
 			lstBxFileHash.ValueMember = "FILE_CRC";
+			lstBxFileHash.DataSource = file_hash;
 
 			lstBxFileHash.SelectedValueChanged += new System.EventHandler(this.lstBxFileHash_SelectedIndexChanged);
 			lstBxFileHash.EndUpdate();
@@ -1827,9 +1829,9 @@ namespace LanbeRel
 				game_dump.RowFilter = "DUMPER_ID IN (" + ids + ")";
 
 			lstBxGameDump.DataSource = null;
-			lstBxGameDump.DataSource = game_dump;
 			lstBxGameDump.DisplayMember = "DUMPER_NAME";
 			lstBxGameDump.ValueMember = "DUMPER_ID";
+			lstBxGameDump.DataSource = game_dump;
 			
 			lstBxGameDump.SelectedValueChanged += new System.EventHandler(this.lstBxGameDump_SelectedIndexChanged);
 			lstBxGameDump.EndUpdate();
@@ -1959,10 +1961,22 @@ namespace LanbeRel
 			}
 		}
 
+		// Mono's DataBindings.Clear() leaves the removed bindings hooked to the control: they go on
+		// writing its value into their old rows and showing theirs in it. Make them inert first.
+		internal static void RemoveDataBindings(Control c)
+		{
+			foreach(Binding b in c.DataBindings)
+			{
+				b.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+				b.ControlUpdateMode = ControlUpdateMode.Never;
+			}
+			c.DataBindings.Clear();
+		}
+
 		private void ClearGameBindings()
 		{
-			txtGameID.DataBindings.Clear();
-			txtGameName.DataBindings.Clear();
+			RemoveDataBindings(txtGameID);
+			RemoveDataBindings(txtGameName);
 			last_game_name_sel = -1;
 			txtGameID.Text = "";
 			txtGameName.Text = "";
@@ -1974,10 +1988,10 @@ namespace LanbeRel
 			lstBxGameRegion.DataSource = null;
 			cmbBxPub.DataSource = null;
 			cmbBxPub.ResetText();
-			cmbBxPub.DataBindings.Clear();
-			txtLocalName.DataBindings.Clear();
-			txtLangCount.DataBindings.Clear();
-			txtReleaseDate.DataBindings.Clear();
+			RemoveDataBindings(cmbBxPub);
+			RemoveDataBindings(txtLocalName);
+			RemoveDataBindings(txtLangCount);
+			RemoveDataBindings(txtReleaseDate);
 			txtLocalName.Text = "";
 			txtLangCount.Text = "";
 			txtReleaseDate.Text = "";
@@ -1995,8 +2009,8 @@ namespace LanbeRel
 		private void ClearGameVersionBindings()
 		{
 			lstBxGameVersion.DataSource = null;
-			txtVersionID.DataBindings.Clear();
-			txtVersionText.DataBindings.Clear();
+			RemoveDataBindings(txtVersionID);
+			RemoveDataBindings(txtVersionText);
 			txtVersionID.Text = "";
 			txtVersionText.Text = "";
 			last_game_version_sel = -1;
@@ -2005,12 +2019,12 @@ namespace LanbeRel
 
 		private void ClearGameHashBindings()
 		{
-			txtGameHash.DataBindings.Clear();
-			txtAppLdrDate.DataBindings.Clear();
-			txtGameSerial.DataBindings.Clear();
-			txtLoaderComments.DataBindings.Clear();
+			RemoveDataBindings(txtGameHash);
+			RemoveDataBindings(txtAppLdrDate);
+			RemoveDataBindings(txtGameSerial);
+			RemoveDataBindings(txtLoaderComments);
 			cmbBxLoaderStatus.DataSource = null;
-			cmbBxLoaderStatus.DataBindings.Clear();
+			RemoveDataBindings(cmbBxLoaderStatus);
 			cmbBxLoaderStatus.ResetText();
 			lstBxGameHash.DataSource = null;
 			txtGameHash.Text = "";
@@ -2024,10 +2038,10 @@ namespace LanbeRel
 		private void ClearFileHashBindings()
 		{
 			lstBxFileHash.DataSource = null;
-			txtFileSize.DataBindings.Clear();
-			txtFileCRC.DataBindings.Clear();
-			txtFileMD5.DataBindings.Clear();
-			txtFileSHA1.DataBindings.Clear();
+			RemoveDataBindings(txtFileSize);
+			RemoveDataBindings(txtFileCRC);
+			RemoveDataBindings(txtFileMD5);
+			RemoveDataBindings(txtFileSHA1);
 			txtFileSize.Text = "";
 			txtFileCRC.Text = "";
 			txtFileMD5.Text = "";
@@ -2041,14 +2055,14 @@ namespace LanbeRel
 			btnGameDumpAdd.Enabled = false;
 			btnGameDumpDelete.Enabled = false;
 			cmbBxDumpers.DataSource = null;
-			cmbBxDumpers.DataBindings.Clear();
+			RemoveDataBindings(cmbBxDumpers);
 			cmbBxDumpers.ResetText();
 			cmbBxSceneList.DataSource = null;
-			cmbBxSceneList.DataBindings.Clear();
+			RemoveDataBindings(cmbBxSceneList);
 			cmbBxSceneList.ResetText();
 			lstBxGameDump.DataSource = null;
-			txtFileName.DataBindings.Clear();
-			txtDumpInfo.DataBindings.Clear();
+			RemoveDataBindings(txtFileName);
+			RemoveDataBindings(txtDumpInfo);
 			chkBxVerifiedUnalteredDump.Checked = false;
 			txtFileName.Text = "";
 			txtDumpInfo.Text = "";
@@ -2356,7 +2370,7 @@ namespace LanbeRel
 			{
 				tr = ds.GAME_DUMP.NewGAME_DUMPRow();
 				tr.FILE_HASHRowParent = fhr;
-				tr.FILE_NAME = gcm.FileName.Substring(gcm.FileName.LastIndexOf("\\")+1);
+				tr.FILE_NAME = Path.GetFileName(gcm.FileName);
 				tr.EndEdit();
 				ds.GAME_DUMP.AddGAME_DUMPRow(tr);
 			}
@@ -2813,6 +2827,10 @@ namespace LanbeRel
 					SetupGameDumperBindings();
 				}
 			}
+
+			// Mono's CurrencyManager passes no change of its row to the controls once an edit has ended.
+			if( source.DataBindings.Count > 0 )
+				((CurrencyManager)source.DataBindings[0].BindingManagerBase).Refresh();
 		}
 
 
@@ -3034,6 +3052,11 @@ namespace LanbeRel
 		private void mnuSaveRemote_Click(object sender, System.EventArgs e)
 		{
 			RemoteSave();
+		}
+
+		private void mnuExit_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
 		}
 
 
@@ -3651,6 +3674,8 @@ namespace LanbeRel
 			{
 				this.ds.GAME.ColumnChanged -= new System.Data.DataColumnChangeEventHandler(this.GAME_ColumnChanged);
 				SetupGameListBox();
+				if(!bindingFreeze)
+					lstBxGameName.SelectedValue = e.Row["GAME_ID"];
 				this.ds.GAME.ColumnChanged += new System.Data.DataColumnChangeEventHandler(this.GAME_ColumnChanged);
 			}
 		}

@@ -111,7 +111,7 @@ namespace LanbeRel
 			this.gl = gl;
 			this.dv = dv;
 			lblComments.Text = "Game Comments";
-			txtComments.DataBindings.Clear();
+			GameList.RemoveDataBindings(txtComments);
 			txtComments.DataBindings.Add("Text", dv, "GAME_COMMENTS");
 			this.ChangeRecord(gl.BindingContext[dv].Position);
 		}
@@ -120,7 +120,7 @@ namespace LanbeRel
 			this.gl = gl;
 			this.dv = dv;
 			lblComments.Text = "Loader Comments";
-			txtComments.DataBindings.Clear();
+			GameList.RemoveDataBindings(txtComments);
 			txtComments.DataBindings.Add("Text", dv, "LOADER_COMMENTS");
 			this.ChangeRecord(gl.BindingContext[dv].Position);
 		}
@@ -129,7 +129,7 @@ namespace LanbeRel
 			this.gl = gl;
 			this.dv = dv;
 			lblComments.Text = "Dump Comments";
-			txtComments.DataBindings.Clear();
+			GameList.RemoveDataBindings(txtComments);
 			txtComments.DataBindings.Add("Text", dv, "DUMP_INFO");
 			this.ChangeRecord(gl.BindingContext[dv].Position);
 		}
