@@ -2264,7 +2264,7 @@ namespace LanbeRel
 				pr.PUBLISHER_ID = gcm.Boot.CompanyCode;
 
 				if(gcm.BNR != null && gcm.BNR.ShortMaker != null)
-					pr.PUBLISHER_NAME = gcm.BNR.ShortMaker.Trim();
+					pr.PUBLISHER_NAME = gcm.BNR.ShortMaker.TrimEnd('\0').Trim();
 				else
 					pr.PUBLISHER_NAME = "";
 
@@ -2830,7 +2830,7 @@ namespace LanbeRel
 
 			// Mono's CurrencyManager passes no change of its row to the controls once an edit has ended.
 			if( source.DataBindings.Count > 0 )
-				((CurrencyManager)source.DataBindings[0].BindingManagerBase).Refresh();
+				source.DataBindings[0].ReadValue();
 		}
 
 

@@ -1,0 +1,259 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+using LanbeRel;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GCManager.Tests
+{
+	public class GameListJobsTest
+	{
+		private static string Hex(byte[] b)
+		{
+			return BitConverter.ToString(b).Replace("-", "").ToLowerInvariant();
+		}
+
+		[Fact]
+		public void LoadFileFilesTheImageOnceAndShowsIt()
+		{
+			using (GameListDriver d = new GameListDriver())
+			{
+				TestImage image = new TestImage();
+				d.LoadImage(image, "game.gcm");
+				d.LoadImage(image, "game.gcm");
+				LanbeRel.GCWeb.GC ds = d.Data;
+
+				Assert.Equal("Test Game", ds.GAME.FindByGAME_ID("GTS").GAME_NAME);
+				Assert.Equal("E", ds.REGION.FindByREGION_ID("E").REGION_NAME);
+				Assert.Equal("Maker 01", ds.PUBLISHER.FindByPUBLISHER_ID("01").PUBLISHER_NAME);
+				Assert.Equal("01", ds.GAME_REGION.FindByGAME_IDGAME_REGION_ID("GTS", "E").PUBLISHER_ID);
+				Assert.NotNull(ds.GAME_DISK.FindByGAME_IDGAME_REGION_IDGAME_DISK_NO("GTS", "E", 1));
+				Assert.Equal("0", ds.GAME_VERSION.FindByGAME_IDGAME_REGION_IDGAME_DISK_NOGAME_VERSION("GTS", "E", 1, 0).VERSION_TEXT);
+				LanbeRel.GCWeb.GC.GAME_HASHRow hash = (LanbeRel.GCWeb.GC.GAME_HASHRow)ds.GAME_HASH.Rows[0];
+				Assert.Equal(32, hash.GAME_HASH.Length);
+				Assert.Equal(new DateTime(2003, 4, 5).ToShortDateString(), hash.APPLDR_DATE);
+				Assert.Equal("U", hash.LOADER_STATUS);
+
+				byte[] bytes = File.ReadAllBytes(Path.Combine(d.Dir, "game.gcm"));
+				LanbeRel.GCWeb.GC.FILE_HASHRow file = (LanbeRel.GCWeb.GC.FILE_HASHRow)ds.FILE_HASH.Rows[0];
+				Assert.Equal(Hex(MD5.Create().ComputeHash(bytes)), file.FILE_MD5);
+				Assert.Equal(Hex(SHA1.Create().ComputeHash(bytes)), file.FILE_SHA1);
+				Assert.Equal(bytes.Length, file.FILE_SIZE);
+				Assert.Equal(8, file.FILE_CRC.Length);
+				LanbeRel.GCWeb.GC.GAME_DUMPRow dump = (LanbeRel.GCWeb.GC.GAME_DUMPRow)ds.GAME_DUMP.Rows[0];
+				Assert.Equal(3, dump.DUMPER_ID);
+				Assert.Equal("game.gcm", dump.FILE_NAME);
+				foreach (DataTable t in new DataTable[] { ds.GAME, ds.GAME_REGION, ds.GAME_DISK, ds.GAME_VERSION, ds.GAME_HASH, ds.FILE_HASH, ds.GAME_DUMP })
+					Assert.Equal(1, t.Rows.Count);
+
+				Assert.Equal("GTS", d.Get<ListBox>("lstBxGameName").SelectedValue);
+				Assert.Equal("Maker 01", d.Get<ComboBox>("cmbBxPub").Text);
+				Assert.Equal(hash.GAME_HASH, d.Get<TextBox>("txtGameHash").Text);
+				Assert.Equal(file.FILE_SHA1, d.Get<TextBox>("txtFileSHA1").Text);
+				Assert.Equal("game.gcm", d.Get<TextBox>("txtFileName").Text);
+				System.Drawing.Bitmap banner = (System.Drawing.Bitmap)d.Get<PictureBox>("pbBNRImage").Image;
+				Assert.Equal(System.Drawing.Color.FromArgb(255, 248, 0, 0), banner.GetPixel(10, 10));
+
+				TestImage other = new TestImage();
+				other.ID = "GZL";
+				other.Name = "Second Game";
+				d.LoadImage(other, "other.gcm");
+				Assert.Equal(2, ds.GAME.Rows.Count);
+				Assert.Equal("GZL", d.Get<ListBox>("lstBxGameName").SelectedValue);
+			}
+		}
+
+		[Fact]
+		public void BrowsingShowsTheChosenRows()
+		{
+			using (GameListDriver d = new GameListDriver())
+			{
+				TestImage image = new TestImage();
+				d.LoadImage(image, "game.gcm");
+				image.Region = 'J';
+				d.LoadImage(image, "japan.gcm");
+				image.Region = 'E';
+				image.Disc = 1;
+				d.LoadImage(image, "disc2.gcm");
+				image.Disc = 0;
+				image.Version = 1;
+				d.LoadImage(image, "v1.gcm");
+				image.Version = 0;
+				image.Colour = 0x801F;
+				d.LoadImage(image, "blue.gcm");
+				byte[] copy = File.ReadAllBytes(Path.Combine(d.Dir, "blue.gcm"));
+				copy[copy.Length - 1] = 0;
+				File.WriteAllBytes(Path.Combine(d.Dir, "altered.gcm"), copy);
+				d.LoadFile(Path.Combine(d.Dir, "altered.gcm"));
+				TestImage second = new TestImage();
+				second.ID = "GZL";
+				second.Name = "Second Game";
+				d.LoadImage(second, "second.gcm");
+
+				d.Select("lstBxGameName", 1);
+				Assert.Equal("GTS", d.Get<TextBox>("txtGameID").Text);
+				d.Select("lstBxGameRegion", 1);
+				Assert.Equal("japan.gcm", d.Get<TextBox>("txtFileName").Text);
+				d.Select("lstBxGameRegion", 0);
+				d.Select("lstBxGameDisk", 1);
+				Assert.Equal("disc2.gcm", d.Get<TextBox>("txtFileName").Text);
+				d.Select("lstBxGameDisk", 0);
+				d.Select("lstBxGameVersion", 1);
+				Assert.Equal("1", d.Get<TextBox>("txtVersionText").Text);
+				Assert.Equal("v1.gcm", d.Get<TextBox>("txtFileName").Text);
+				d.Select("lstBxGameVersion", 0);
+				ListBox hashes = d.Get<ListBox>("lstBxGameHash");
+				ListBox files = d.Get<ListBox>("lstBxFileHash");
+				Assert.Equal(2, hashes.Items.Count);
+				int withTwoFiles = -1;
+				for (int i = 0; i < 2; i++)
+				{
+					d.Select("lstBxGameHash", i);
+					Assert.Equal(((DataRowView)hashes.Items[i])["GAME_HASH"], d.Get<TextBox>("txtGameHash").Text);
+					if (files.Items.Count == 2)
+						withTwoFiles = i;
+				}
+				d.Select("lstBxGameHash", withTwoFiles);
+				string[] names = new string[2];
+				for (int i = 0; i < 2; i++)
+				{
+					d.Select("lstBxFileHash", i);
+					Assert.Equal(((DataRowView)files.Items[i])["FILE_MD5"], d.Get<TextBox>("txtFileMD5").Text);
+					names[i] = d.Get<TextBox>("txtFileName").Text;
+				}
+				Assert.Equal(new[] { "altered.gcm", "blue.gcm" }, names.OrderBy(n => n));
+			}
+		}
+
+		// Undo offers the value a row had when the catalogue was last taken as it stands,
+		// so the test starts from a data.dat whose rows have no pending changes.
+		private static GameListDriver WithAcceptedGames()
+		{
+			string data = Path.GetTempFileName();
+			using (GameListDriver first = new GameListDriver())
+			{
+				TestImage image = new TestImage();
+				image.ID = "GZL";
+				image.Name = "Second Game";
+				first.LoadImage(image, "second.gcm");
+				image = new TestImage();
+				first.LoadImage(image, "game.gcm");
+				image.Region = 'J';
+				first.LoadImage(image, "japan.gcm");
+				first.Data.AcceptChanges();
+				first.Data.WriteXml(data, XmlWriteMode.DiffGram);
+			}
+			GameListDriver d = new GameListDriver(data);
+			File.Delete(data);
+			d.Select("lstBxGameName", 1);
+			return d;
+		}
+
+		[Fact]
+		public void EditedFieldsAndDeletedRowsCanBeUndone()
+		{
+			using (GameListDriver d = WithAcceptedGames())
+			{
+				LanbeRel.GCWeb.GC.GAME_REGIONRow europe = d.Data.GAME_REGION.FindByGAME_IDGAME_REGION_ID("GTS", "E");
+				Assert.Empty(d.ContextMenuOf("txtGameName"));
+
+				d.Type("txtGameName", "Renamed Game");
+				d.Type("txtLocalName", "Local Title");
+				Assert.Equal("Renamed Game", d.Data.GAME.FindByGAME_ID("GTS").GAME_NAME);
+				Assert.Equal("GTS", d.Get<ListBox>("lstBxGameName").SelectedValue);
+				Assert.Equal("Local Title", europe.LOCAL_NAME);
+				Assert.True(d.Data.GAME_REGION.FindByGAME_IDGAME_REGION_ID("GTS", "J").IsLOCAL_NAMENull());
+				Assert.True(d.Data.GAME_REGION.FindByGAME_IDGAME_REGION_ID("GZL", "E").IsLOCAL_NAMENull());
+				Assert.Equal("Second Game", d.Data.GAME.FindByGAME_ID("GZL").GAME_NAME);
+
+				Menu.MenuItemCollection items = d.ContextMenuOf("txtGameName");
+				Assert.Equal("Undo (Test Game)", items[0].Text);
+				d.Choose(items[0]);
+				Assert.Equal("Test Game", d.Data.GAME.FindByGAME_ID("GTS").GAME_NAME);
+				Assert.Equal("Test Game", d.Get<TextBox>("txtGameName").Text);
+
+				items = d.ContextMenuOf("txtLocalName");
+				Assert.Equal("Revert to ", items[0].Text);
+				d.Choose(items[0]);
+				Assert.Equal("", europe.LOCAL_NAME);
+				Assert.Equal("", d.Get<TextBox>("txtLocalName").Text);
+
+				d.Call("lstBxGameRegion_KeyDown", d.Form, new KeyEventArgs(Keys.Delete));
+				Assert.Equal(DataRowState.Deleted, europe.RowState);
+				Assert.Single(d.Get<ListBox>("lstBxGameRegion").Items);
+				items = d.ContextMenuOf("lstBxGameRegion");
+				Assert.Equal("UnDelete E", items[0].Text);
+				d.Choose(items[0]);
+				Assert.Equal(DataRowState.Unchanged, europe.RowState);
+				Assert.Equal(2, d.Get<ListBox>("lstBxGameRegion").Items.Count);
+			}
+		}
+
+		[Fact]
+		public void DumpersAreAddedDeletedAndVerified()
+		{
+			using (GameListDriver d = new GameListDriver())
+			{
+				d.LoadImage(new TestImage(), "game.gcm");
+				LanbeRel.GCWeb.GC.DUMPERRow alice = d.Data.DUMPER.NewDUMPERRow();
+				alice.DUMPER_NAME = "Alice";
+				d.Data.DUMPER.AddDUMPERRow(alice);
+				Assert.Equal("Alice", d.Get<ComboBox>("cmbBxDumpers").Text);
+
+				d.Click("btnGameDumpAdd_Click");
+				ListBox dumps = d.Get<ListBox>("lstBxGameDump");
+				Assert.Equal(2, dumps.Items.Count);
+				Assert.Equal(alice.DUMPER_ID, dumps.SelectedValue);
+				LanbeRel.GCWeb.GC.GAME_DUMPRow aliceDump = (LanbeRel.GCWeb.GC.GAME_DUMPRow)d.Data.GAME_DUMP.Select("DUMPER_ID = " + alice.DUMPER_ID)[0];
+				Assert.Equal("N", aliceDump.VERIFIED_UNALTERED_DUMP);
+				Assert.False(d.Get<ComboBox>("cmbBxDumpers").Enabled);
+
+				d.Toggle("chkBxVerifiedUnalteredDump");
+				Assert.Equal("Y", aliceDump.VERIFIED_UNALTERED_DUMP);
+				d.Select("lstBxGameDump", dumps.FindStringExact("(Local)"));
+				Assert.False(d.Get<CheckBox>("chkBxVerifiedUnalteredDump").Checked);
+				d.Select("lstBxGameDump", dumps.FindStringExact("Alice"));
+				Assert.True(d.Get<CheckBox>("chkBxVerifiedUnalteredDump").Checked);
+				d.Toggle("chkBxVerifiedUnalteredDump");
+				Assert.Equal("N", aliceDump.VERIFIED_UNALTERED_DUMP);
+
+				d.Click("btnGameDumpDelete_Click");
+				Assert.Equal(DataRowState.Detached, aliceDump.RowState);
+				Assert.Single(dumps.Items);
+				Assert.Equal("Alice", d.Get<ComboBox>("cmbBxDumpers").Text);
+			}
+		}
+
+		[Fact]
+		public void CommentsAreSavedOnTheirRows()
+		{
+			using (GameListDriver d = new GameListDriver())
+			{
+				d.LoadImage(new TestImage(), "game.gcm");
+				string[][] buttons = {
+					new[] { "btnGameComments_Click", "gameComments", "GAME", "GAME_COMMENTS" },
+					new[] { "btnComments_Click", "gameHashComments", "GAME_HASH", "LOADER_COMMENTS" },
+					new[] { "btnDumpComments_Click", "dumpComments", "GAME_DUMP", "DUMP_INFO" } };
+				foreach (string[] b in buttons)
+				{
+					d.Click(b[0]);
+					frmComments comments = d.Get<frmComments>(b[1]);
+					TextBox text = (TextBox)comments.Controls["txtComments"];
+					text.Focus();
+					text.Text = "Note on " + b[2];
+					GameListDriver.Call(comments, "btnClose_Click", comments, EventArgs.Empty);
+					Assert.Equal("Note on " + b[2], d.Data.Tables[b[2]].Rows[0][b[3]]);
+					Assert.Null(d.Get<frmComments>(b[1]));
+				}
+				d.Click("btnGameComments_Click");
+				Assert.Equal("Note on GAME", d.Get<frmComments>("gameComments").Controls["txtComments"].Text);
+			}
+		}
+	}
+}
