@@ -36,7 +36,21 @@ namespace GCManager.Tests
 
 		public T Get<T>(string field)
 		{
-			return (T)typeof(GameList).GetField(field, Any).GetValue(Form);
+			return Field<T>(Form, field);
+		}
+
+		public static T Field<T>(object target, string field)
+		{
+			return (T)target.GetType().GetField(field, Any).GetValue(target);
+		}
+
+		/// <summary>Types into a field of any form and moves on to another.</summary>
+		public static void Type(Control field, string text, Control next)
+		{
+			field.Focus();
+			field.Text = text;
+			next.Focus();
+			Application.DoEvents();
 		}
 
 		public static object Call(object target, string method, params object[] args)
@@ -70,11 +84,7 @@ namespace GCManager.Tests
 		/// <summary>Types into a field and leaves it, which hands the text to its binding.</summary>
 		public void Type(string field, string text)
 		{
-			Control c = Get<Control>(field);
-			c.Focus();
-			c.Text = text;
-			Get<Control>("btnLoadFromFile").Focus();
-			Application.DoEvents();
+			Type(Get<Control>(field), text, Get<Control>("btnLoadFromFile"));
 		}
 
 		/// <summary>Clicks a check box.</summary>
@@ -118,6 +128,7 @@ namespace GCManager.Tests
 					{
 						t.Stop();
 						f.DialogResult = answer;
+						break;
 					}
 			};
 			t.Start();

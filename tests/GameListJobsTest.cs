@@ -255,5 +255,166 @@ namespace GCManager.Tests
 				Assert.Equal("Note on GAME", d.Get<frmComments>("gameComments").Controls["txtComments"].Text);
 			}
 		}
+
+		private static TableEdit OpenEditor(GameListDriver d, string button)
+		{
+			EditList el = d.Get<EditList>("el");
+			GameListDriver.Call(el, button, el, EventArgs.Empty);
+			return Application.OpenForms.OfType<TableEdit>().Last();
+		}
+
+		private static void Rename(TableEdit editor, string name)
+		{
+			GameListDriver.Type(GameListDriver.Field<TextBox>(editor, "txtText"), name, GameListDriver.Field<Button>(editor, "btnClose"));
+		}
+
+		[Fact]
+		public void EditListsRenameAddAndDeleteAndTheMainListsFollow()
+		{
+			using (GameListDriver d = new GameListDriver())
+			{
+				d.LoadImage(new TestImage(), "game.gcm");
+				LanbeRel.GCWeb.GC ds = d.Data;
+
+				TableEdit regions = OpenEditor(d, "btnRegionEditor_Click");
+				Rename(regions, "Europe");
+				Assert.Equal("Europe", ds.REGION.FindByREGION_ID("E").REGION_NAME);
+				Assert.Equal("Europe", d.Get<ListBox>("lstBxGameRegion").Text);
+				GameListDriver.Call(regions, "btnNew_Click", regions, EventArgs.Empty);
+				Assert.Equal("(New Region)", ds.REGION.FindByREGION_ID("").REGION_NAME);
+				GameListDriver.Call(regions, "btnDelete_Click", regions, EventArgs.Empty);
+				Assert.Null(ds.REGION.FindByREGION_ID(""));
+				Assert.Equal("E", ds.GAME_REGION.Rows[0]["GAME_REGION_ID"]);
+				GameListDriver.Call(regions, "btnClose_Click", regions, EventArgs.Empty);
+
+				TableEdit publishers = OpenEditor(d, "btnPublisherEdit_Click");
+				Assert.Equal("Maker 01", GameListDriver.Field<ComboBox>(publishers, "cmbBxChoose").Text);
+				Rename(publishers, "Publisher One");
+				Assert.Equal("Publisher One", ds.PUBLISHER.FindByPUBLISHER_ID("01").PUBLISHER_NAME);
+				Assert.Equal("Publisher One", d.Get<ComboBox>("cmbBxPub").Text);
+				Assert.Equal("Publisher One", GameListDriver.Field<ComboBox>(publishers, "cmbBxChoose").Text);
+				GameListDriver.Call(publishers, "btnNew_Click", publishers, EventArgs.Empty);
+				Assert.Equal("(New Publisher)", ds.PUBLISHER.FindByPUBLISHER_ID("").PUBLISHER_NAME);
+				GameListDriver.Call(publishers, "btnClose_Click", publishers, EventArgs.Empty);
+
+				TableEdit dumpers = OpenEditor(d, "btnDumperEditor_Click");
+				GameListDriver.Call(dumpers, "btnNew_Click", dumpers, EventArgs.Empty);
+				Rename(dumpers, "Alice");
+				Assert.Equal("Alice", ds.DUMPER.FindByDUMPER_ID(4).DUMPER_NAME);
+				Assert.Equal("Alice", d.Get<ComboBox>("cmbBxDumpers").Text);
+				GameListDriver.Call(dumpers, "btnClose_Click", dumpers, EventArgs.Empty);
+
+				TableEdit statuses = OpenEditor(d, "btnLoaderStatus_Click");
+				ComboBox choose = GameListDriver.Field<ComboBox>(statuses, "cmbBxChoose");
+				choose.SelectedIndex = choose.FindStringExact("Works");
+				Rename(statuses, "Boots");
+				Assert.Equal("Boots", ds.LOADER_STATUS.Rows.Find("Y")["LOADER_STATUS_NAME"]);
+				Assert.NotEqual(-1, d.Get<ComboBox>("cmbBxLoaderStatus").FindStringExact("Boots"));
+				GameListDriver.Answer(DialogResult.OK);
+				GameListDriver.Call(statuses, "btnNew_Click", statuses, EventArgs.Empty);
+				Assert.Equal(3, ds.LOADER_STATUS.Rows.Count);
+				GameListDriver.Call(statuses, "btnClose_Click", statuses, EventArgs.Empty);
+			}
+		}
+
+		[Fact]
+		public void FilterNarrowsTheGameListAndClearAllBringsAllBack()
+		{
+			using (GameListDriver d = new GameListDriver())
+			{
+				d.LoadImage(new TestImage(), "game.gcm");
+				TestImage second = new TestImage();
+				second.ID = "GZL";
+				second.Region = 'P';
+				second.Maker = "8P";
+				second.Name = "Second Game";
+				second.Version = 1;
+				d.LoadImage(second, "second.gcm");
+				d.Data.GAME_DUMP.Select("GAME_ID = 'GZL'")[0]["DUMP_INFO"] = "Bad dump";
+				FilterList fl = d.Get<FilterList>("fl");
+				fl.Show();
+
+				Func<string, string, string, string, string> filter = (field, op, begin, end) =>
+				{
+					GameListDriver.Call(fl, "btnFilterRemove_Click", fl, EventArgs.Empty);
+					FieldFilter f = GameListDriver.Field<FieldFilter>(fl, field);
+					GameListDriver.Field<ComboBox>(f, "cmbBxChoice").SelectedItem = op;
+					if (op.EndsWith("IN"))
+					{
+						CheckedListBox list = GameListDriver.Field<CheckedListBox>(f, "chkLstBx");
+						list.SetItemChecked(list.FindStringExact(begin), true);
+					}
+					else
+					{
+						f.TextBegin = begin;
+						f.TextEnd = end;
+					}
+					GameListDriver.Call(fl, "btnApply_Click", fl, EventArgs.Empty);
+					Application.DoEvents();
+					return string.Join(",", d.Get<ListBox>("lstBxGameName").Items.Cast<DataRowView>().Select(r => (string)r["GAME_ID"]));
+				};
+
+				Assert.Equal("GZL", filter("fldGameID", "=", "GZL", ""));
+				Assert.Equal("GTS", filter("fldGameName", "LIKE", "Test", ""));
+				Assert.Equal("GTS", filter("fldGameID", "BETWEEN ()", "GA", "GU"));
+				Assert.Equal("GZL", filter("fldVersionID", ">=", "1", ""));
+				Assert.Equal("GZL", filter("fldVersionText", "=", "1", ""));
+				Assert.Equal("GTS", filter("fldFileName", "=", "game.gcm", ""));
+				Assert.Equal("GZL", filter("fldDumpComments", "LIKE", "Bad", ""));
+				Assert.Equal("GZL", filter("fldRegionID", "IN", "P", ""));
+				Assert.Equal("GTS", filter("fldPublisherID", "IN", "Maker 01", ""));
+				Assert.Equal("GZL", filter("fldPublisherID", "NOT IN", "Maker 01", ""));
+
+				GameListDriver.Call(fl, "btnFilterRemove_Click", fl, EventArgs.Empty);
+				CheckedListBox verified = GameListDriver.Field<CheckedListBox>(fl, "chkLstBxVerified");
+				verified.SetItemChecked(1, true);
+				GameListDriver.Call(fl, "btnApply_Click", fl, EventArgs.Empty);
+				Assert.Empty(d.Get<ListBox>("lstBxGameName").Items);
+				d.Data.GAME_DUMP.Select("GAME_ID = 'GTS'")[0]["VERIFIED_UNALTERED_DUMP"] = "Y";
+				GameListDriver.Call(fl, "btnApply_Click", fl, EventArgs.Empty);
+				Assert.Equal("GTS", ((DataRowView)d.Get<ListBox>("lstBxGameName").Items[0])["GAME_ID"]);
+
+				Assert.Equal("GZL,GTS", filter("fldGameName", "=", "", ""));
+			}
+		}
+
+		[Fact]
+		public void FileMenuSavesLoadsCancelsAndExits()
+		{
+			using (GameListDriver d = WithAcceptedGames())
+			{
+				d.Type("txtGameName", "Renamed Game");
+				TestImage third = new TestImage();
+				third.ID = "GTX";
+				third.Name = "Third Game";
+				d.LoadImage(third, "third.gcm");
+				d.Get<MenuItem>("mnuSaveLocal").PerformClick();
+				LanbeRel.GCWeb.GC saved = new LanbeRel.GCWeb.GC();
+				saved.ReadXml(Path.Combine(d.Dir, "data.dat"), XmlReadMode.DiffGram);
+				Assert.Equal(DataRowState.Added, saved.GAME.FindByGAME_ID("GTX").RowState);
+				Assert.Equal("Renamed Game", saved.GAME.FindByGAME_ID("GTS").GAME_NAME);
+
+				d.Data.GAME.FindByGAME_ID("GZL").GAME_NAME = "Not Saved";
+				d.Get<MenuItem>("mnuLoadLocal").PerformClick();
+				LanbeRel.GCWeb.GC.GAMERow renamed = d.Data.GAME.FindByGAME_ID("GTS");
+				Assert.Equal("Test Game", renamed["GAME_NAME", DataRowVersion.Original]);
+				Assert.Equal("Renamed Game", renamed.GAME_NAME);
+				Assert.Equal("Second Game", d.Data.GAME.FindByGAME_ID("GZL").GAME_NAME);
+				Assert.Equal(DataRowState.Added, d.Data.GAME.FindByGAME_ID("GTX").RowState);
+				Assert.Same(d.Data, GameListDriver.Field<LanbeRel.GCWeb.GC>(d.Get<FilterList>("fl"), "ds"));
+				Assert.Equal(3, d.Get<ListBox>("lstBxGameName").Items.Count);
+
+				GameListDriver.Answer(DialogResult.Yes);
+				d.Get<MenuItem>("mnuCancel").PerformClick();
+				Application.DoEvents();
+				Assert.Equal("Test Game", renamed.GAME_NAME);
+				Assert.Null(d.Data.GAME.FindByGAME_ID("GTX"));
+				Assert.Equal(2, d.Get<ListBox>("lstBxGameName").Items.Count);
+
+				d.Get<MenuItem>("mnuExit").PerformClick();
+				Application.DoEvents();
+				Assert.False(d.Form.Visible);
+			}
+		}
 	}
 }

@@ -157,7 +157,11 @@ namespace LanbeRel.GCWeb
 
 		public class GAME_REGIONDataTable : GCTable
 		{
-			internal GAME_REGIONDataTable() : base("GAME_REGION", typeof(GAME_REGIONRow), gameRegionKey, "PUBLISHER_ID", "LOCAL_NAME", "LANG_COUNT", "RELEASE_DATE") { }
+			internal GAME_REGIONDataTable() : base("GAME_REGION", typeof(GAME_REGIONRow), gameRegionKey, "PUBLISHER_ID", "LOCAL_NAME", "LANG_COUNT", "RELEASE_DATE")
+			{
+				// GameList takes a missing count as 0; its text box cannot hand an empty text back to a number.
+				Columns["LANG_COUNT"].DefaultValue = 0;
+			}
 			public DataColumn GAME_IDColumn { get { return Columns["GAME_ID"]; } }
 			public DataColumn GAME_REGION_IDColumn { get { return Columns["GAME_REGION_ID"]; } }
 			public DataColumn PUBLISHER_IDColumn { get { return Columns["PUBLISHER_ID"]; } }
