@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.Reflection;
-using System.Windows.Forms;
 using LanbeRel;
 using Xunit;
 
@@ -12,26 +8,14 @@ namespace GCManager.Tests
 		[Fact]
 		public void GameListLoadsTheShippedDataFile()
 		{
-			string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-			Directory.CreateDirectory(dir);
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data.dat"), Path.Combine(dir, "data.dat"));
-			string old = Environment.CurrentDirectory;
-			Environment.CurrentDirectory = dir;
-			try
+			using (GameListDriver d = new GameListDriver())
 			{
-				GameList gl = new GameList();
-				gl.Show();
-				LanbeRel.GCWeb.GC ds = (LanbeRel.GCWeb.GC)typeof(GameList).GetField("ds", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gl);
-				Assert.StartsWith("Nintendo LanbeRel Game List v1.0 b1813", gl.Text);
-				Assert.Equal("Unknown", ds.LOADER_STATUS.Rows.Find("U")["LOADER_STATUS_NAME"]);
-				Assert.Equal("Works", ds.LOADER_STATUS.Rows.Find("Y")["LOADER_STATUS_NAME"]);
-				Assert.Equal("Does not work", ds.LOADER_STATUS.Rows.Find("N")["LOADER_STATUS_NAME"]);
-				Assert.Equal("(Local)", ds.DUMPER.FindByDUMPER_ID(3).DUMPER_NAME);
-				gl.Close();
-			}
-			finally
-			{
-				Environment.CurrentDirectory = old;
+				Assert.StartsWith("Nintendo LanbeRel Game List v1.0 b1813", d.Form.Text);
+				Assert.Equal("Unknown", d.Data.LOADER_STATUS.Rows.Find("U")["LOADER_STATUS_NAME"]);
+				Assert.Equal("Works", d.Data.LOADER_STATUS.Rows.Find("Y")["LOADER_STATUS_NAME"]);
+				Assert.Equal("Does not work", d.Data.LOADER_STATUS.Rows.Find("N")["LOADER_STATUS_NAME"]);
+				Assert.Equal("(Local)", d.Data.DUMPER.FindByDUMPER_ID(3).DUMPER_NAME);
+				Assert.Empty(d.Data.GAME.Rows);
 			}
 		}
 	}
