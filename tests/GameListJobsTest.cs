@@ -332,6 +332,27 @@ namespace GCManager.Tests
 				d.LoadImage(second, "second.gcm");
 				d.Data.GAME_DUMP.Select("GAME_ID = 'GZL'")[0]["DUMP_INFO"] = "Bad dump";
 				FilterList fl = d.Get<FilterList>("fl");
+
+				// The Filter button shows the filter as a dialog, which Apply must end.
+				int ticks = 0;
+				Timer inDialog = new Timer();
+				inDialog.Interval = 50;
+				inDialog.Tick += delegate
+				{
+					if (ticks++ == 0)
+					{
+						GameListDriver.Field<FieldFilter>(fl, "fldGameID").TextBegin = "GZL";
+						GameListDriver.Call(fl, "btnApply_Click", fl, EventArgs.Empty);
+					}
+					else
+						fl.DialogResult = DialogResult.Cancel;
+				};
+				inDialog.Start();
+				GameListDriver.Call(d.Form, "btnFilter_Click", d.Form, EventArgs.Empty);
+				inDialog.Stop();
+				Assert.Equal(1, ticks);
+				Assert.True(d.Form.Enabled);
+				Assert.Single(d.Get<ListBox>("lstBxGameName").Items);
 				fl.Show();
 
 				Func<string, string, string, string, string> filter = (field, op, begin, end) =>

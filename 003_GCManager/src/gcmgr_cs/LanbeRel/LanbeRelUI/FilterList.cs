@@ -695,7 +695,7 @@ namespace LanbeRel
 		private void btnApply_Click(object sender, System.EventArgs e)
 		{
 			//	Reset Filters
-			this.Hide();
+			this.DialogResult = DialogResult.OK;
 			gl.RemoveAllFilters();
 			// Set filters for GAME
 			if (fldGameID.TextBegin != "")
