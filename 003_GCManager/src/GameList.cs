@@ -3674,6 +3674,7 @@ namespace LanbeRel
 			{
 				this.ds.GAME.ColumnChanged -= new System.Data.DataColumnChangeEventHandler(this.GAME_ColumnChanged);
 				SetupGameListBox();
+				// Mono's CurrencyManager stays where the renamed game was: select it again.
 				if(!bindingFreeze)
 					lstBxGameName.SelectedValue = e.Row["GAME_ID"];
 				this.ds.GAME.ColumnChanged += new System.Data.DataColumnChangeEventHandler(this.GAME_ColumnChanged);
