@@ -436,6 +436,15 @@ namespace GCManager.Tests
 				Application.DoEvents();
 				Assert.False(d.Form.Visible);
 			}
+			using (GameListDriver d = new GameListDriver())
+			{
+				d.LoadImage(new TestImage(), "game.gcm");
+				GameListDriver.Answer(DialogResult.Yes);
+				d.Click("btnCancelAll_Click");
+				Assert.Empty(d.Data.GAME.Rows);
+				Assert.Equal("", d.Get<TextBox>("txtGameID").Text);
+				Assert.Equal("", d.Get<TextBox>("txtFileName").Text);
+			}
 		}
 	}
 }

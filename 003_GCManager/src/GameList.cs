@@ -2421,6 +2421,8 @@ namespace LanbeRel
 			if(MessageBox.Show(this, "Really cancel ALL Changes made to the form?", "Cancel?", MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				ds.RejectChanges();
+				// Mono shows no row that changed back until the fields are bound again.
+				SetupGameBindings();
 			}
 		}
 
