@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -14,11 +13,6 @@ namespace GCManager.Tests
 {
 	public class GameListJobsTest
 	{
-		private static string Hex(byte[] b)
-		{
-			return BitConverter.ToString(b).Replace("-", "").ToLowerInvariant();
-		}
-
 		[Fact]
 		public void LoadFileFilesTheImageOnceAndShowsIt()
 		{
@@ -42,8 +36,8 @@ namespace GCManager.Tests
 
 				byte[] bytes = File.ReadAllBytes(Path.Combine(d.Dir, "game.gcm"));
 				LanbeRel.GCWeb.GC.FILE_HASHRow file = (LanbeRel.GCWeb.GC.FILE_HASHRow)ds.FILE_HASH.Rows[0];
-				Assert.Equal(Hex(MD5.Create().ComputeHash(bytes)), file.FILE_MD5);
-				Assert.Equal(Hex(SHA1.Create().ComputeHash(bytes)), file.FILE_SHA1);
+				Assert.Equal(TestImage.Hex(MD5.Create().ComputeHash(bytes)), file.FILE_MD5);
+				Assert.Equal(TestImage.Hex(SHA1.Create().ComputeHash(bytes)), file.FILE_SHA1);
 				Assert.Equal(bytes.Length, file.FILE_SIZE);
 				Assert.Equal(8, file.FILE_CRC.Length);
 				LanbeRel.GCWeb.GC.GAME_DUMPRow dump = (LanbeRel.GCWeb.GC.GAME_DUMPRow)ds.GAME_DUMP.Rows[0];

@@ -33,11 +33,6 @@ namespace GCManager.Tests
 			return new GCM(Path.Combine(dir, name));
 		}
 
-		private static string Hex(byte[] b)
-		{
-			return BitConverter.ToString(b).Replace("-", "").ToLowerInvariant();
-		}
-
 		private static string Crc32(byte[] bytes)
 		{
 			uint crc = 0xFFFFFFFF;
@@ -168,11 +163,11 @@ namespace GCManager.Tests
 			string crc, md5, sha1;
 			gcm.GetFileHash(out crc, out md5, out sha1);
 			Assert.Equal(Crc32(bytes), crc);
-			Assert.Equal(Hex(MD5.Create().ComputeHash(bytes)), md5);
-			Assert.Equal(Hex(SHA1.Create().ComputeHash(bytes)), sha1);
+			Assert.Equal(TestImage.Hex(MD5.Create().ComputeHash(bytes)), md5);
+			Assert.Equal(TestImage.Hex(SHA1.Create().ComputeHash(bytes)), sha1);
 			gap.GetFileHash(out crc, out md5, out sha1);
 			Assert.Equal(Crc32(gapFilled), crc);
-			Assert.Equal(Hex(MD5.Create().ComputeHash(gapFilled)), md5);
+			Assert.Equal(TestImage.Hex(MD5.Create().ComputeHash(gapFilled)), md5);
 			gcm.Close();
 			gap.Close();
 			changed.Close();

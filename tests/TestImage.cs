@@ -29,6 +29,11 @@ namespace GCManager.Tests
 		public readonly Dictionary<string, int> FileOffsets = new Dictionary<string, int>();
 		public int End;
 
+		public static string Hex(byte[] b)
+		{
+			return BitConverter.ToString(b).Replace("-", "").ToLowerInvariant();
+		}
+
 		public static byte[] DataBin()
 		{
 			byte[] b = new byte[256 * 24];
