@@ -105,11 +105,19 @@ namespace LanbeRel.GCWeb
 		}
 
 		private static readonly string[] gameRegionKey = { "GAME_ID", "GAME_REGION_ID" };
-		private static readonly string[] gameDiskKey = { "GAME_ID", "GAME_REGION_ID", "GAME_DISK_NO" };
-		private static readonly string[] gameVersionKey = { "GAME_ID", "GAME_REGION_ID", "GAME_DISK_NO", "GAME_VERSION" };
-		private static readonly string[] gameHashKey = { "GAME_ID", "GAME_REGION_ID", "GAME_DISK_NO", "GAME_VERSION", "GAME_HASH_ID" };
-		private static readonly string[] fileHashKey = { "GAME_ID", "GAME_REGION_ID", "GAME_DISK_NO", "GAME_VERSION", "GAME_HASH_ID", "FILE_CRC" };
-		private static readonly string[] gameDumpKey = { "GAME_ID", "GAME_REGION_ID", "GAME_DISK_NO", "GAME_VERSION", "GAME_HASH_ID", "FILE_CRC", "DUMPER_ID" };
+		private static readonly string[] gameDiskKey = KeyOf(gameRegionKey, "GAME_DISK_NO");
+		private static readonly string[] gameVersionKey = KeyOf(gameDiskKey, "GAME_VERSION");
+		private static readonly string[] gameHashKey = KeyOf(gameVersionKey, "GAME_HASH_ID");
+		private static readonly string[] fileHashKey = KeyOf(gameHashKey, "FILE_CRC");
+		private static readonly string[] gameDumpKey = KeyOf(fileHashKey, "DUMPER_ID");
+
+		private static string[] KeyOf(string[] parentKey, string column)
+		{
+			string[] key = new string[parentKey.Length + 1];
+			parentKey.CopyTo(key, 0);
+			key[parentKey.Length] = column;
+			return key;
+		}
 
 		public class GAMEDataTable : GCTable
 		{
