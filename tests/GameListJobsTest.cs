@@ -186,6 +186,8 @@ namespace GCManager.Tests
 				d.Choose(items[0]);
 				Assert.Equal(DataRowState.Unchanged, europe.RowState);
 				Assert.Equal(2, d.Get<ListBox>("lstBxGameRegion").Items.Count);
+				d.Select("lstBxGameRegion", 0);
+				Assert.Equal("game.gcm", d.Get<TextBox>("txtFileName").Text);
 			}
 		}
 
@@ -399,6 +401,10 @@ namespace GCManager.Tests
 			using (GameListDriver d = WithAcceptedGames())
 			{
 				d.Type("txtGameName", "Renamed Game");
+				LanbeRel.GCWeb.GC.DUMPERRow alice = d.Data.DUMPER.NewDUMPERRow();
+				alice.DUMPER_NAME = "Alice";
+				d.Data.DUMPER.AddDUMPERRow(alice);
+				d.Click("btnGameDumpAdd_Click");
 				TestImage third = new TestImage();
 				third.ID = "GTX";
 				third.Name = "Third Game";
@@ -416,6 +422,9 @@ namespace GCManager.Tests
 				Assert.Equal("Renamed Game", renamed.GAME_NAME);
 				Assert.Equal("Second Game", d.Data.GAME.FindByGAME_ID("GZL").GAME_NAME);
 				Assert.Equal(DataRowState.Added, d.Data.GAME.FindByGAME_ID("GTX").RowState);
+				DataRow aliceDump = d.Data.GAME_DUMP.Select("DUMPER_ID = " + alice.DUMPER_ID)[0];
+				Assert.Equal(DataRowState.Added, aliceDump.RowState);
+				Assert.Equal(DataRowState.Unchanged, aliceDump.GetParentRow("FILE_HASHGAME_DUMP").RowState);
 				Assert.Same(d.Data, GameListDriver.Field<LanbeRel.GCWeb.GC>(d.Get<FilterList>("fl"), "ds"));
 				Assert.Equal(3, d.Get<ListBox>("lstBxGameName").Items.Count);
 

@@ -49,7 +49,9 @@ namespace LanbeRel.GCWeb
 			DataColumn[] childColumns = new DataColumn[parent.PrimaryKey.Length];
 			for (int i = 0; i < childColumns.Length; i++)
 				childColumns[i] = child.Columns[parent.PrimaryKey[i].ColumnName];
-			this.Relations.Add(parent.TableName + child.TableName, parent.PrimaryKey, childColumns);
+			DataRelation relation = this.Relations.Add(parent.TableName + child.TableName, parent.PrimaryKey, childColumns);
+			// UnDelete rejects the deleted row: what its delete took with it comes back too.
+			relation.ChildKeyConstraint.AcceptRejectRule = AcceptRejectRule.Cascade;
 		}
 
 		public GAMEDataTable GAME { get { return tableGAME; } }
