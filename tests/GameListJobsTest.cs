@@ -314,6 +314,50 @@ namespace GCManager.Tests
 		}
 
 		[Fact]
+		public void EditListsAddWithNoGameShownAndFollowARenamedEntryThatMoves()
+		{
+			using (GameListDriver d = new GameListDriver())
+			{
+				LanbeRel.GCWeb.GC ds = d.Data;
+				foreach (string button in new[] { "btnDumperEditor_Click", "btnRegionEditor_Click", "btnPublisherEdit_Click" })
+				{
+					TableEdit editor = OpenEditor(d, button);
+					GameListDriver.Call(editor, "btnNew_Click", editor, EventArgs.Empty);
+					GameListDriver.Call(editor, "btnClose_Click", editor, EventArgs.Empty);
+				}
+				Assert.Equal("(New Dumper)", ds.DUMPER.FindByDUMPER_ID(4).DUMPER_NAME);
+				Assert.Equal("(New Region)", ds.REGION.FindByREGION_ID("").REGION_NAME);
+				Assert.Equal("(New Publisher)", ds.PUBLISHER.FindByPUBLISHER_ID("").PUBLISHER_NAME);
+
+				d.LoadImage(new TestImage(), "game.gcm");
+				TestImage japan = new TestImage();
+				japan.Region = 'J';
+				d.LoadImage(japan, "japan.gcm");
+
+				// Each rename moves the entry from the top of its sorted list to the bottom.
+				TableEdit regions = OpenEditor(d, "btnRegionEditor_Click");
+				ComboBox choose = GameListDriver.Field<ComboBox>(regions, "cmbBxChoose");
+				choose.SelectedIndex = choose.FindStringExact("E");
+				Rename(regions, "USA");
+				Assert.Equal("USA", choose.Text);
+				Assert.Equal("E", GameListDriver.Field<TextBox>(regions, "txtID").Text);
+				Assert.Equal("USA", ((DataRowView)choose.Items[choose.Items.Count - 1])["REGION_NAME"]);
+				GameListDriver.Call(regions, "btnDelete_Click", regions, EventArgs.Empty);
+				Assert.Null(ds.REGION.FindByREGION_ID("E"));
+				Assert.NotNull(ds.REGION.FindByREGION_ID("J"));
+
+				TableEdit statuses = OpenEditor(d, "btnLoaderStatus_Click");
+				choose = GameListDriver.Field<ComboBox>(statuses, "cmbBxChoose");
+				choose.SelectedIndex = choose.FindStringExact("Does not work");
+				Rename(statuses, "Zero boot");
+				Assert.Equal("N", GameListDriver.Field<TextBox>(statuses, "txtID").Text);
+				Assert.Equal("U", d.Get<ComboBox>("cmbBxLoaderStatus").SelectedValue);
+				GameListDriver.Call(statuses, "btnClose_Click", statuses, EventArgs.Empty);
+				Assert.False(statuses.Visible);
+			}
+		}
+
+		[Fact]
 		public void FilterNarrowsTheGameListAndClearAllBringsAllBack()
 		{
 			using (GameListDriver d = new GameListDriver())

@@ -1322,7 +1322,7 @@ namespace LanbeRel
 
 		public void SetupGameRegionBindings()
 		{
-			if( bindingFreeze )
+			if( bindingFreeze || lstBxGameName.SelectedIndex == -1 )
 				return;
 
 			ClearGameRegionBindings();
@@ -1411,6 +1411,10 @@ namespace LanbeRel
 			if(!skip)
 				if(bindingFreeze)
 					return;
+
+			// No game shown: there is no game region to bind.
+			if( lstBxGameName.SelectedIndex == -1 )
+				return;
 
 			cmbBxPub.DataSource = null;
 			cmbBxPub.DataSource = ds.PUBLISHER.DefaultView;
@@ -1658,6 +1662,9 @@ namespace LanbeRel
 				ds.LOADER_STATUS.DefaultView.Sort = "LOADER_STATUS_NAME asc";
 				cmbBxLoaderStatus.DisplayMember = "LOADER_STATUS_NAME";
 				cmbBxLoaderStatus.ValueMember = "LOADER_STATUS";
+				// Show again the status of the shown hash: the list may have been sorted anew.
+				if( cmbBxLoaderStatus.DataBindings.Count > 0 )
+					cmbBxLoaderStatus.DataBindings[0].ReadValue();
 		}
 		
 		private void DrawBNRImage()
@@ -1758,7 +1765,7 @@ namespace LanbeRel
 
 		public void SetupGameDumperBindings()
 		{
-			if( bindingFreeze )
+			if( bindingFreeze || lstBxFileHash.SelectedIndex == -1 )
 				return;
 
 			ClearGameDumperBindings();
@@ -3748,7 +3755,7 @@ namespace LanbeRel
 
 		private void DUMPER_ColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e)
 		{
-			if( e.Column == ds.DUMPER.DUMPER_NAMEColumn )
+			if( e.Column == ds.DUMPER.DUMPER_NAMEColumn && lstBxFileHash.SelectedIndex != -1 )
 			{
 				SetupGameDumperListBox();
 				SetupGameDumperComboBox();
@@ -3757,7 +3764,7 @@ namespace LanbeRel
 
 		private void REGION_ColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e)
 		{
-			if( e.Column == ds.REGION.REGION_NAMEColumn )
+			if( e.Column == ds.REGION.REGION_NAMEColumn && lstBxGameName.SelectedIndex != -1 )
 			{
 				SetupGameRegionListBox();
 			}

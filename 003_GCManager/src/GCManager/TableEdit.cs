@@ -194,11 +194,16 @@ namespace LanbeRel
 			ds.DUMPER.ColumnChanged +=new System.Data.DataColumnChangeEventHandler(RefreshDUMPER);
 		}
 		private void RefreshDUMPER(object sender,System.Data.DataColumnChangeEventArgs e){
+			// End the edit, so that a renamed entry is sorted to its place in every list before they
+			// are refreshed; Mono's CurrencyManager stays where the entry was: select it again.
+			this.BindingContext[dv].EndCurrentEdit();
 			gl.SetupGameDumperBindings();
 			cmbBxChoose.DataSource = null;
 			cmbBxChoose.DataSource = dv;
 			cmbBxChoose.DisplayMember = "DUMPER_NAME";
 			cmbBxChoose.ValueMember = "DUMPER_ID";
+			if( e != null )
+				cmbBxChoose.SelectedValue = e.Row["DUMPER_ID"];
 		}
 		public void SetForRegion(GameList gl,GC ds){
 			this.gl = gl;
@@ -217,11 +222,14 @@ namespace LanbeRel
 			ds.REGION.ColumnChanged +=new System.Data.DataColumnChangeEventHandler(RefreshREGION);
 		}
 		private void RefreshREGION(object sender,System.Data.DataColumnChangeEventArgs e){
+			this.BindingContext[dv].EndCurrentEdit();
 			gl.SetupGameRegionBindings();
 			cmbBxChoose.DataSource = null;
 			cmbBxChoose.DataSource = dv;
 			cmbBxChoose.DisplayMember = "REGION_NAME";
 			cmbBxChoose.ValueMember = "REGION_ID";
+			if( e != null )
+				cmbBxChoose.SelectedValue = e.Row["REGION_ID"];
 		}
 		public void SetForPublisher(GameList gl,GC ds){
 			this.gl = gl;
@@ -240,11 +248,14 @@ namespace LanbeRel
 			ds.PUBLISHER.ColumnChanged +=new System.Data.DataColumnChangeEventHandler(RefreshPUBLISHER);
 		}
 		private void RefreshPUBLISHER(object sender,System.Data.DataColumnChangeEventArgs e){
+			this.BindingContext[dv].EndCurrentEdit();
 			gl.SetupGameRegionPublisherComboBox();
 			cmbBxChoose.DataSource = null;
 			cmbBxChoose.DataSource = dv;
 			cmbBxChoose.DisplayMember = "PUBLISHER_NAME";
 			cmbBxChoose.ValueMember = "PUBLISHER_ID";
+			if( e != null )
+				cmbBxChoose.SelectedValue = e.Row["PUBLISHER_ID"];
 		}
 		public void SetForLoaderStatus(GameList gl,GC ds){
 			this.gl = gl;
@@ -263,11 +274,14 @@ namespace LanbeRel
 			ds.LOADER_STATUS.ColumnChanged +=new System.Data.DataColumnChangeEventHandler(RefreshLOADER_STATUS);
 		}
 		private void RefreshLOADER_STATUS(object sender,System.Data.DataColumnChangeEventArgs e){
+			this.BindingContext[dv].EndCurrentEdit();
 			gl.SetupLoaderStatusBindings();
 			cmbBxChoose.DataSource = null;
 			cmbBxChoose.DataSource = dv;
 			cmbBxChoose.DisplayMember = "LOADER_STATUS_NAME";
 			cmbBxChoose.ValueMember = "LOADER_STATUS";
+			if( e != null )
+				cmbBxChoose.SelectedValue = e.Row["LOADER_STATUS"];
 		}
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
