@@ -63,6 +63,9 @@ namespace GCManager.Tests
 			Assert.Equal(new[] { "=", "!=", "<", "<=", ">", ">=", "BETWEEN ()", "BETWEEN []" }, Operators(Filter(FieldType.Integer)));
 			Assert.Equal(new[] { "LIKE", "NOT LIKE" }, Operators(Filter(FieldType.StringComment)));
 			Assert.Equal(new[] { "IN", "NOT IN" }, Operators(Filter(FieldType.List)));
+			FieldFilter list = Filter(FieldType.List);
+			Assert.Equal(64, list.Height);
+			Assert.Equal(64, GameListDriver.Field<CheckedListBox>(list, "chkLstBx").Height);
 
 			FieldFilter f = Filter(FieldType.Integer);
 			ComboBox choice = GameListDriver.Field<ComboBox>(f, "cmbBxChoice");

@@ -139,6 +139,9 @@ namespace LanbeRel
 			this.Controls.Remove(this.chkLstBx);
 			this.Controls.Remove(this.lblCount);
 			this.Layout -= new System.Windows.Forms.LayoutEventHandler(this.FieldFilter_Layout);
+			foreach (Control c in new Control[] { this.txt, this.lblAnd, this.txtEnd, this.chkLstBx, this.lblCount })
+				if (c != null)
+					c.Dispose();
 			this.txt = null; 
 			this.lblAnd = null; 
 			this.txtEnd = null;
@@ -264,8 +267,8 @@ namespace LanbeRel
 			{
 				this.fieldType = value;
 				InitializeDynamicComponents();
-				ResizeMe();
 				SetupFieldType();
+				ResizeMe();
 			}
 
 		}
@@ -495,7 +498,6 @@ namespace LanbeRel
 			switch ((Keys) e.KeyChar)
 			{
 				case Keys.Back:
-				case Keys.Delete:
 				case Keys.D0:
 				case Keys.D1:
 				case Keys.D2:
