@@ -65,7 +65,7 @@ namespace GCManager.Tests
 			Assert.Equal(2, gcm.Boot.Version);
 			Assert.Equal("Test Game", gcm.Boot.GameName);
 			Assert.Equal("2003/04/05", gcm.AppLdr.Date);
-			Assert.Equal(0x100, gcm.AppLdr.Length);
+			Assert.Equal(0x140, gcm.AppLdr.Length);
 			Assert.Equal(0x4000, gcm.DOL.Pointer);
 			Assert.Equal(0x300, gcm.DOL.Length);
 
@@ -86,6 +86,9 @@ namespace GCManager.Tests
 			Assert.Equal(Color.FromArgb(0x60, 0xA0, 0x50, 0xC0).ToArgb(), banner.GetPixel(5, 6).ToArgb());
 			Assert.Equal(Color.FromArgb(255, 0xF8, 0, 0).ToArgb(), banner.GetPixel(6, 5).ToArgb());
 			gcm.Close();
+
+			GameListDriver.Answer(System.Windows.Forms.DialogResult.OK);
+			Assert.Throws<FileNotFoundException>(() => new GCM(Path.Combine(dir, "missing.gcm")));
 		}
 
 		[Fact]
@@ -109,7 +112,7 @@ namespace GCManager.Tests
 			Assert.Equal(new[] {
 				"pos:00000000 len:      1088 boot.bin",
 				"pos:00000440 len:      8192 bi2.bin",
-				"pos:00002440 len:       256 appldr.bin",
+				"pos:00002440 len:       320 appldr.bin",
 				"pos:00004000 len:       768 default.dol",
 				"pos:00005000 len:       120 fst.bin",
 				"             len:         6 \\",
@@ -124,24 +127,32 @@ namespace GCManager.Tests
 		[Fact]
 		public void TheCroppedImageHoldsTheSameGame()
 		{
-			TestImage image = new TestImage();
-			GCM gcm = Open(image, "game.gcm");
-			string cropped = Path.Combine(dir, "cropped.gcm");
-			gcm.WriteCroppedImage(cropped);
-			int size = gcm.GetCroppedSize();
-			byte[] hash = gcm.GetGameHash();
-			gcm.Close();
+			foreach (bool dolInFst in new[] { false, true })
+			{
+				TestImage image = new TestImage();
+				image.DolInFst = dolInFst;
+				GCM gcm = Open(image, dolInFst + ".gcm");
+				string cropped = Path.Combine(dir, dolInFst + "-cropped.gcm");
+				gcm.WriteCroppedImage(cropped);
+				int size = gcm.GetCroppedSize();
+				byte[] hash = gcm.GetGameHash();
+				gcm.Close();
 
-			Assert.Equal(size, new FileInfo(cropped).Length);
-			GCM small = new GCM(cropped);
-			Assert.Equal("GTS", small.Boot.GameID);
-			Assert.Equal("2003/04/05", small.AppLdr.Date);
-			Assert.Equal(hash, small.GetGameHash());
-			small.WriteSingleFile("docs\\readme.txt", Path.Combine(dir, "readme.txt"));
-			small.WriteSingleFile("opening.bnr", Path.Combine(dir, "opening.bnr"));
-			small.Close();
-			Assert.Equal(image.Readme, File.ReadAllBytes(Path.Combine(dir, "readme.txt")));
-			Assert.Equal(image.Banner(), File.ReadAllBytes(Path.Combine(dir, "opening.bnr")));
+				Assert.Equal(size, new FileInfo(cropped).Length);
+				Assert.Equal(image.Bytes().Skip(0x2440).Take(0x140), File.ReadAllBytes(cropped).Skip(0x2440).Take(0x140));
+				GCM small = new GCM(cropped);
+				Assert.Equal("GTS", small.Boot.GameID);
+				Assert.Equal("2003/04/05", small.AppLdr.Date);
+				byte[] dol = new byte[0x300];
+				small.readBytes(dol, small.DOL.Pointer);
+				Assert.Equal(TestImage.Dol(), dol);
+				Assert.Equal(hash, small.GetGameHash());
+				small.WriteSingleFile("docs\\readme.txt", Path.Combine(dir, "readme.txt"));
+				small.WriteSingleFile("opening.bnr", Path.Combine(dir, "opening.bnr"));
+				small.Close();
+				Assert.Equal(image.Readme, File.ReadAllBytes(Path.Combine(dir, "readme.txt")));
+				Assert.Equal(image.Banner(), File.ReadAllBytes(Path.Combine(dir, "opening.bnr")));
+			}
 		}
 
 		[Fact]
@@ -176,28 +187,32 @@ namespace GCManager.Tests
 		[Fact]
 		public void GetWipedByteCountCountsTheZerosOutsideTheFiles()
 		{
-			TestImage image = new TestImage();
-			byte[] bytes = image.Bytes();
-			bytes[0x3000] = 1;
-			GCM gcm = Open(bytes, "game.gcm");
+			foreach (bool dolInFst in new[] { false, true })
+			{
+				TestImage image = new TestImage();
+				image.DolInFst = dolInFst;
+				byte[] bytes = image.Bytes();
+				bytes[0x3000] = 1;
+				GCM gcm = Open(bytes, dolInFst + ".gcm");
 
-			// Outside the files: after the apploader up to the DOL, after the DOL up to fst.bin,
-			// and every gap after fst.bin, up to the end of the image.
-			bool[] inside = new bool[bytes.Length];
-			Action<long, long> mark = (from, length) => { for (long i = from; i < from + length; i++) inside[i] = true; };
-			mark(0, 0x2540);
-			mark(0x4000, 0x300);
-			mark(0x5000, gcm.TOC.Length);
-			foreach (GCFile f in gcm.TOC.files.Where(f => f.ID == TOC.FILE_ID))
-				mark(f.Pointer, f.Length);
-			int outside = inside.Count(b => !b);
-			int zeros = Enumerable.Range(0, bytes.Length).Count(i => !inside[i] && bytes[i] == 0);
+				// Outside: every byte after the apploader, up to the end of the image, that is not
+				// in the DOL, fst.bin or a file.
+				bool[] inside = new bool[bytes.Length];
+				Action<long, long> mark = (from, length) => { for (long i = from; i < from + length; i++) inside[i] = true; };
+				mark(0, 0x2580);
+				mark(gcm.DOL.Pointer, 0x300);
+				mark(0x5000, gcm.TOC.Length);
+				foreach (GCFile f in gcm.TOC.files.Where(f => f.ID == TOC.FILE_ID))
+					mark(f.Pointer, f.Length);
+				int outside = inside.Count(b => !b);
+				int zeros = Enumerable.Range(0, bytes.Length).Count(i => !inside[i] && bytes[i] == 0);
 
-			int total;
-			Assert.Equal(zeros, gcm.GetWipedByteCount(out total));
-			Assert.Equal(outside, total);
-			Assert.Equal(outside - 0x800 - 0x20 - 1, zeros);
-			gcm.Close();
+				int total;
+				Assert.Equal(zeros, gcm.GetWipedByteCount(out total));
+				Assert.Equal(outside, total);
+				Assert.Equal(outside - 0x800 - 1, zeros);
+				gcm.Close();
+			}
 		}
 
 		[Fact]

@@ -7,8 +7,9 @@ namespace GCManager.Tests
 {
 	/// <summary>
 	/// Writes a small disc image in the real layout: boot.bin at 0, bi2.bin at 0x440, the apploader
-	/// at 0x2440, main.dol at 0x4000, fst.bin at 0x5000 and from 0x8000 the files opening.bnr,
+	/// (0x20 bytes of header, 0x100 of code, 0x20 of trailer) at 0x2440, main.dol at 0x4000, fst.bin at 0x5000 and from 0x8000 the files opening.bnr,
 	/// docs\readme.txt, docs\notes.txt and data.bin, each on a 0x800 boundary with zeros between.
+	/// With DolInFst, main.dol is listed as the last of those files and 0x4000 stays zero.
 	/// A zero gap of 0x1000 bytes follows the last file; the last 0x800 bytes hold 0x5A.
 	/// </summary>
 	internal class TestImage
@@ -21,6 +22,7 @@ namespace GCManager.Tests
 		public string Name = "Test Game";
 		public string Date = "2003/04/05";
 		public int Colour = 0xFC00;
+		public bool DolInFst;
 		public byte[] Readme = Encoding.ASCII.GetBytes(string.Concat(System.Linq.Enumerable.Repeat("Read me first.\n", 20)));
 
 		public static readonly byte[] Notes = Encoding.ASCII.GetBytes(string.Concat(System.Linq.Enumerable.Repeat("Some notes.\n", 7)));
@@ -40,6 +42,17 @@ namespace GCManager.Tests
 			for (int i = 0; i < b.Length; i++)
 				b[i] = (byte)i;
 			return b;
+		}
+
+		public static byte[] Dol()
+		{
+			byte[] dol = new byte[0x300];
+			BigEndian32(dol, 0, 0x100);
+			BigEndian32(dol, 0x48, unchecked((int)0x80003100));
+			BigEndian32(dol, 0x90, 0x200);
+			for (int i = 0; i < 0x200; i++)
+				dol[0x100 + i] = (byte)(i * 5 + 2);
+			return dol;
 		}
 
 		public byte[] Banner()
@@ -64,7 +77,10 @@ namespace GCManager.Tests
 				new object[] { "docs", null },
 				new object[] { "readme.txt", Readme },
 				new object[] { "notes.txt", Notes },
-				new object[] { "data.bin", DataBin() } };
+				new object[] { "data.bin", DataBin() },
+				new object[] { "main.dol", Dol() } };
+			if (!DolInFst)
+				Array.Resize(ref files, files.Length - 1);
 			MemoryStream names = new MemoryStream();
 			MemoryStream fst = new MemoryStream();
 			WriteEntry(fst, 1, 0, 0, files.Length + 1);
@@ -99,7 +115,7 @@ namespace GCManager.Tests
 			img[7] = Version;
 			BigEndian32(img, 0x1C, unchecked((int)0xC2339F3D));
 			Text(img, 0x20, 0x3E0, Name);
-			BigEndian32(img, 0x420, 0x4000);
+			BigEndian32(img, 0x420, DolInFst ? FileOffsets["main.dol"] : 0x4000);
 			BigEndian32(img, 0x424, 0x5000);
 			BigEndian32(img, 0x428, fstBytes.Length);
 			BigEndian32(img, 0x42C, fstBytes.Length);
@@ -108,13 +124,11 @@ namespace GCManager.Tests
 			Encoding.ASCII.GetBytes(Date).CopyTo(img, 0x2440);
 			BigEndian32(img, 0x2450, unchecked((int)0x81200000));
 			BigEndian32(img, 0x2454, 0x100);
-			for (int i = 0; i < 0x100; i++)
+			BigEndian32(img, 0x2458, 0x20);
+			for (int i = 0; i < 0x120; i++)
 				img[0x2460 + i] = (byte)(i * 3 + 1);
-			BigEndian32(img, 0x4000, 0x100);
-			BigEndian32(img, 0x4048, unchecked((int)0x80003100));
-			BigEndian32(img, 0x4090, 0x200);
-			for (int i = 0; i < 0x200; i++)
-				img[0x4100 + i] = (byte)(i * 5 + 2);
+			if (!DolInFst)
+				Dol().CopyTo(img, 0x4000);
 			fstBytes.CopyTo(img, 0x5000);
 			foreach (KeyValuePair<int, byte[]> f in layout)
 				f.Value.CopyTo(img, f.Key);

@@ -71,10 +71,7 @@ namespace LanbeRel
 
 		public BNR(String file)
 		{
-			System.IO.FileStream fs = System.IO.File.OpenRead(file);
-			byte[] b = new byte[fs.Length];
-			fs.Read(b, 0, b.Length);
-			fs.Close();
+			byte[] b = System.IO.File.ReadAllBytes(file);
 
 			this.readBNR(b);
 			bnrImage = this.GetBNRImage(b);
@@ -153,6 +150,8 @@ namespace LanbeRel
 
 		public void Close()
 		{
+			if (bnrImage != null)
+				bnrImage.Dispose();
 			bnrImage = null;
 		}
 	}

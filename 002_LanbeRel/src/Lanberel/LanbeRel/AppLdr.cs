@@ -39,7 +39,8 @@ namespace LanbeRel
 		private void read(byte[] b)
 		{
 			date	= Help.NewString(b, 0x00, 0x0a);
-			len		= b[0x14]<<24 | b[0x15]<<16 | b[0x16]<<8 | b[0x17];
+			// The 0x20-byte header, the code and the trailer.
+			len		= 0x20 + (b[0x14]<<24 | b[0x15]<<16 | b[0x16]<<8 | b[0x17]) + (b[0x18]<<24 | b[0x19]<<16 | b[0x1a]<<8 | b[0x1b]);
 		}
 	}
 }

@@ -67,7 +67,7 @@ namespace LanbeRel
 		    	input = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.Read);
 		        readHeader();
 		    }
-		    catch (IOException e) { MessageBox.Show(e.Message); }
+		    catch (IOException e) { MessageBox.Show(e.Message); Close(); throw; }
 		}
 
 		public void Close()
@@ -107,25 +107,31 @@ namespace LanbeRel
 		public void WriteSingleFile(string source, string dest)
 		{
 			FileStream dout = new FileStream(dest, FileMode.Create, FileAccess.Write, FileShare.None);
-			GCFile f	= toc.GetFileByFullPath("\\" + source);
-			int amt		= f.Length;
-			long pos	= f.Pointer;
-			byte[] b	= new byte[0x10000];
+			try
+			{
+				GCFile f	= toc.GetFileByFullPath("\\" + source);
+				int amt		= f.Length;
+				long pos	= f.Pointer;
+				byte[] b	= new byte[0x10000];
 
-			while (amt >= 0x10000)
-			{
-				readBytes(b, pos);
-				dout.Write(b, 0, b.Length);
-				amt -= 0x10000;
-				pos += 0x10000;
+				while (amt >= 0x10000)
+				{
+					readBytes(b, pos);
+					dout.Write(b, 0, b.Length);
+					amt -= 0x10000;
+					pos += 0x10000;
+				}
+				if (amt != 0)
+				{
+					b = new byte[amt];
+					readBytes(b, pos);
+					dout.Write(b, 0, amt);
+				}
 			}
-			if (amt != 0)
+			finally
 			{
-				b = new byte[amt];
-				readBytes(b, pos);
-				dout.Write(b, 0, amt);
+				dout.Close();
 			}
-			dout.Close();
 		}
 
 		public void WriteCroppedImage(string dest)
@@ -196,6 +202,14 @@ namespace LanbeRel
 
 					// Writes out the file and stores its new position in the local TOC.
 					lcltoc.files[i].Pointer = fgcm.Length;
+					if (toc.files[i].Pointer == dol.Pointer && toc.files[i].Length == dol.Length)
+					{
+						// The DOL moves with the files: point the boot header at its new place.
+						ofs = (int)fgcm.Length;
+						fgcm.Seek(boot.DOLPointerOffset, SeekOrigin.Begin);
+						fgcm.Write(new byte[] { (byte)((ofs >> 24) & 0xff), (byte)((ofs >> 16) & 0xff), (byte)((ofs >> 8) & 0xff), (byte)(ofs & 0xff) }, 0, 4);
+						fgcm.Seek(0, SeekOrigin.End);
+					}
 					if (amt >= CACHE_SIZE)
 					{
 						b = new byte[CACHE_SIZE];
@@ -277,6 +291,8 @@ namespace LanbeRel
 		public int GetCroppedSize()
 		{
 			int sz = boot.Length + bi2.Length + appldr.Length + dol.Length + toc.Length;
+			if (toc.IsFilePresent(dol))
+				sz -= dol.Length;
 
 			for (int i = 0; i < toc.files.Length; i++)
 			{
@@ -312,6 +328,13 @@ namespace LanbeRel
 
 					curfile = dol;
 				}
+			}
+			else
+			{
+				// The DOL is one of the files: walk them from the apploader on, and leave out fst.bin.
+				curfile = appldr;
+				tot -= toc.Length;
+				zeroBytes -= CountZeroByte(toc.Pointer, toc.Length);
 			}
 
 			int sz = 0;
@@ -361,7 +384,7 @@ namespace LanbeRel
 
 		public byte[] GetGameHash(ProgressBar bar)
 		{
-			return GetGameHash(null, ThreadPriority.Normal);
+			return GetGameHash(bar, ThreadPriority.Normal);
 		}
 
 		public byte[] GetGameHash(ProgressBar bar, ThreadPriority pri)
@@ -467,7 +490,7 @@ namespace LanbeRel
 
 		public void GetFileHash(ProgressBar bar, out string crc, out string md5, out string sha1)
 		{
-			GetFileHash(null, ThreadPriority.Normal, out crc, out md5, out sha1);
+			GetFileHash(bar, ThreadPriority.Normal, out crc, out md5, out sha1);
 		}
 
 		public void GetFileHash(ProgressBar bar, ThreadPriority pri, out string crc, out string md5, out string sha1)
