@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using LanbeRel;
@@ -79,6 +80,30 @@ namespace GCManager.Tests
 		{
 			typeof(GameList).GetField("gcm", Any).SetValue(Form, new GCM(path));
 			Call("LoadFromFileEx");
+		}
+
+		/// <summary>Clicks Load File, opens the file in its Open dialog and answers a message box with OK.</summary>
+		public void ClickLoadFile(string path)
+		{
+			Get<OpenFileDialog>("ofd").FileName = path;
+			Timer t = new Timer();
+			t.Interval = 50;
+			t.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+					if (f.Modal)
+					{
+						Button open = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+						if (open != null)
+							open.PerformClick();
+						else
+							f.DialogResult = DialogResult.OK;
+						break;
+					}
+			};
+			t.Start();
+			Click("btnLoadFromFile_Click");
+			t.Stop();
 		}
 
 		/// <summary>Types into a field and leaves it, which hands the text to its binding.</summary>

@@ -60,6 +60,20 @@ namespace GCManager.Tests
 				d.LoadImage(other, "other.gcm");
 				Assert.Equal(2, ds.GAME.Rows.Count);
 				Assert.Equal("GZL", d.Get<ListBox>("lstBxGameName").SelectedValue);
+
+				// An image that can't be read ends with a message; the next one loads and shows.
+				TestImage bad = new TestImage();
+				bad.ID = "GBD";
+				bad.Date = "notadate!!";
+				d.ClickLoadFile(bad.Write(d.Dir, "bad.gcm"));
+				Assert.True(d.Get<Button>("btnLoadFromFile").Enabled);
+				ListBox games = d.Get<ListBox>("lstBxGameName");
+				d.Select("lstBxGameName", games.Items.Cast<DataRowView>().ToList().FindIndex(r => (string)r["GAME_ID"] == "GTS"));
+				Assert.Equal("game.gcm", d.Get<TextBox>("txtFileName").Text);
+				other.ID = "GTH";
+				d.ClickLoadFile(other.Write(d.Dir, "third.gcm"));
+				Assert.Equal("GTH", d.Get<ListBox>("lstBxGameName").SelectedValue);
+				Assert.Equal("third.gcm", d.Get<TextBox>("txtFileName").Text);
 			}
 		}
 
@@ -306,9 +320,9 @@ namespace GCManager.Tests
 				Rename(statuses, "Boots");
 				Assert.Equal("Boots", ds.LOADER_STATUS.Rows.Find("Y")["LOADER_STATUS_NAME"]);
 				Assert.NotEqual(-1, d.Get<ComboBox>("cmbBxLoaderStatus").FindStringExact("Boots"));
-				GameListDriver.Answer(DialogResult.OK);
 				GameListDriver.Call(statuses, "btnNew_Click", statuses, EventArgs.Empty);
-				Assert.Equal(3, ds.LOADER_STATUS.Rows.Count);
+				Assert.Equal("(New Loader Status)", ds.LOADER_STATUS.Rows.Find("")["LOADER_STATUS_NAME"]);
+				Assert.NotEqual(-1, d.Get<ComboBox>("cmbBxLoaderStatus").FindStringExact("(New Loader Status)"));
 				GameListDriver.Call(statuses, "btnClose_Click", statuses, EventArgs.Empty);
 			}
 		}
@@ -319,6 +333,7 @@ namespace GCManager.Tests
 			using (GameListDriver d = new GameListDriver())
 			{
 				LanbeRel.GCWeb.GC ds = d.Data;
+				d.Type("txtFileName", "");
 				foreach (string button in new[] { "btnDumperEditor_Click", "btnRegionEditor_Click", "btnPublisherEdit_Click" })
 				{
 					TableEdit editor = OpenEditor(d, button);
@@ -431,11 +446,17 @@ namespace GCManager.Tests
 				verified.SetItemChecked(1, true);
 				GameListDriver.Call(fl, "btnApply_Click", fl, EventArgs.Empty);
 				Assert.Empty(d.Get<ListBox>("lstBxGameName").Items);
+				TestImage third = new TestImage();
+				third.ID = "GTH";
+				d.LoadImage(third, "third.gcm");
+				Assert.Empty(d.Get<ListBox>("lstBxGameName").Items);
 				d.Data.GAME_DUMP.Select("GAME_ID = 'GTS'")[0]["VERIFIED_UNALTERED_DUMP"] = "Y";
 				GameListDriver.Call(fl, "btnApply_Click", fl, EventArgs.Empty);
 				Assert.Equal("GTS", ((DataRowView)d.Get<ListBox>("lstBxGameName").Items[0])["GAME_ID"]);
 
-				Assert.Equal("GZL,GTS", filter("fldGameName", "=", "", ""));
+				GameListDriver.Field<FieldFilter>(fl, "fldLocalName").TextBegin = "Nowhere";
+				GameListDriver.Field<FieldFilter>(fl, "fldReleaseDate").TextBegin = "2001/01/01";
+				Assert.Equal("GZL,GTS,GTH", filter("fldGameName", "=", "", ""));
 			}
 		}
 

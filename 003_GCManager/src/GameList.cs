@@ -1691,6 +1691,7 @@ namespace LanbeRel
 
 			byte[] byData = new byte[fs.Length];
 			fs.Read(byData, 0, byData.Length);
+			fs.Close();
 
 			BNR bnr = new BNR(byData);
 			
@@ -1791,6 +1792,7 @@ namespace LanbeRel
 			SetupSceneListBindings();
 			txtFileName.DataBindings.Add("Text", game_dump_list, "FILE_NAME");
 			txtDumpInfo.DataBindings.Add("Text", game_dump_list, "DUMP_INFO");
+			this.ds.GAME_DUMP.ColumnChanged -= new System.Data.DataColumnChangeEventHandler(this.GAME_DUMP_ColumnChanged);
 			this.ds.GAME_DUMP.ColumnChanged += new System.Data.DataColumnChangeEventHandler(this.GAME_DUMP_ColumnChanged);
 
 			if( lstBxGameDump.Items.Count == 0 )
@@ -1957,6 +1959,9 @@ namespace LanbeRel
 			LanbeRel.GCWeb.GC.FILE_HASHRow fr = (LanbeRel.GCWeb.GC.FILE_HASHRow)this.file_hash[lstBxFileHash.SelectedIndex].Row;
 			LanbeRel.GCWeb.GC.DUMPERRow dr = (LanbeRel.GCWeb.GC.DUMPERRow)this.game_dump[lstBxGameDump.SelectedIndex].Row;
 			LanbeRel.GCWeb.GC.GAME_DUMPRow gtd = this.ds.GAME_DUMP.FindByGAME_IDGAME_REGION_IDGAME_DISK_NOGAME_VERSIONGAME_HASH_IDFILE_CRCDUMPER_ID(fr.GAME_ID, fr.GAME_REGION_ID, fr.GAME_DISK_NO, fr.GAME_VERSION, fr.GAME_HASH_ID, fr.FILE_CRC, dr.DUMPER_ID);
+
+			if( gtd == null )
+				return;
 
 			if( this.chkBxVerifiedUnalteredDump.Checked )
 			{
@@ -2202,10 +2207,14 @@ namespace LanbeRel
 					gcm = new GCM(ofd.FileName);
 					LoadFromFileEx();
 				}
-				catch( System.UnauthorizedAccessException err )
+				catch( System.Exception err )
 				{
 					MessageBox.Show(this, err.Message);
 					btnLoadFromFile.Enabled = true;
+					bindingFreeze = false;
+					if( gcm != null )
+						gcm.Close();
+					gcm = null;
 				}
 			}
 		}
@@ -3598,7 +3607,7 @@ namespace LanbeRel
 				game_version_filter = "GAME_VERSION IS NULL";
 				game_hash_filter = "GAME_HASH_ID IS NULL";
 				file_hash_filter = "FILE_CRC IS NULL";
-				game_dump_filter = "GAME_DUMP IS NULL";
+				game_dump_filter = "DUMPER_ID IS NULL";
 			}
 		}
 
@@ -3614,8 +3623,10 @@ namespace LanbeRel
 
 		private void txtFileName_Leave(object sender, System.EventArgs e)
 		{
-			this.BindingContext[game_dump].EndCurrentEdit();
-			this.BindingContext[game_dump_list].EndCurrentEdit();
+			if( game_dump != null )
+				this.BindingContext[game_dump].EndCurrentEdit();
+			if( game_dump_list != null )
+				this.BindingContext[game_dump_list].EndCurrentEdit();
 		}
 
 		private void lstBxGameName_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
@@ -3628,7 +3639,7 @@ namespace LanbeRel
 			string sql = "GAME_ID='" + (string)this.game[e.Index]["GAME_ID"] +"'";
 
 			if(this.game_region_list != null)
-				if(game_region_list[this.BindingContext[game_region_list].Position]["GAME_ID"] == game[e.Index]["GAME_ID"])
+				if(game_region_list[this.BindingContext[game_region_list].Position]["GAME_ID"].Equals(game[e.Index]["GAME_ID"]))
 					sql = sql + " AND GAME_REGION_ID='" + (string)game_region_list[this.BindingContext[game_region_list].Position]["GAME_REGION_ID"] + "'";
 
 			System.Data.DataRow[] rows = this.ds.GAME_HASH.Select(sql, "GAME_REGION_ID asc,GAME_DISK_NO asc,GAME_VERSION asc,GAME_HASH_ID asc");
@@ -3692,6 +3703,9 @@ namespace LanbeRel
 
 		private void GAME_REGION_ColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e)
 		{
+			if( lstBxGameName.SelectedIndex == -1 )
+				return;
+
 			LanbeRel.GCWeb.GC.GAMERow gr = (LanbeRel.GCWeb.GC.GAMERow)this.game[this.BindingContext[game].Position].Row;
 			LanbeRel.GCWeb.GC.GAME_REGIONRow grr = (LanbeRel.GCWeb.GC.GAME_REGIONRow)e.Row;
 

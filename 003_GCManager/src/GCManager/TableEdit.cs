@@ -285,12 +285,18 @@ namespace LanbeRel
 		}
 		private void btnClose_Click(object sender, System.EventArgs e)
 		{
+			this.BindingContext[dv].EndCurrentEdit();
+			this.Close();
+		}
+
+		// However the window is closed, stop following the table.
+		protected override void OnClosed(EventArgs e)
+		{
 			ds.REGION.ColumnChanged -=new System.Data.DataColumnChangeEventHandler(RefreshREGION);
 			ds.DUMPER.ColumnChanged -=new System.Data.DataColumnChangeEventHandler(RefreshDUMPER);
 			ds.PUBLISHER.ColumnChanged -=new System.Data.DataColumnChangeEventHandler(RefreshPUBLISHER);
 			ds.LOADER_STATUS.ColumnChanged -=new System.Data.DataColumnChangeEventHandler(RefreshLOADER_STATUS);
-			this.BindingContext[dv].EndCurrentEdit();
-			this.Close();
+			base.OnClosed(e);
 		}
 
 		private void btnNew_Click(object sender, System.EventArgs e)
@@ -321,6 +327,15 @@ namespace LanbeRel
 					ds.PUBLISHER.AddPUBLISHERRow(p);
 					this.RefreshPUBLISHER(this,null);
 					cmbBxChoose.SelectedValue = p["PUBLISHER_ID"];
+					break;
+				case "Edit Loader Status":
+					DataRow l = ds.LOADER_STATUS.NewRow();
+					l["LOADER_STATUS"] = "";
+					l["LOADER_STATUS_NAME"] = "(New Loader Status)";
+					ds.LOADER_STATUS.Rows.Add(l);
+					l.EndEdit();
+					this.RefreshLOADER_STATUS(this,null);
+					cmbBxChoose.SelectedValue = l["LOADER_STATUS"];
 					break;
 				default:
 					MessageBox.Show("Type not defined");

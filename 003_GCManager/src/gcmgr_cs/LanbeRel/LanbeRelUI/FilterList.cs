@@ -674,6 +674,8 @@ namespace LanbeRel
 			fldGameID.ResetAll();
 			fldGameName.ResetAll();
 			fldRegionID.ResetAll();
+			fldLocalName.ResetAll();
+			fldReleaseDate.ResetAll();
 			fldPublisherID.ResetAll();
 			fldDiscNo.ResetAll();
 			fldGameHash.ResetAll();
