@@ -3682,6 +3682,7 @@ namespace LanbeRel
 
 				byte[] byData = new byte[fs.Length];
 				fs.Read(byData, 0, byData.Length);
+				fs.Close();
 				game_hash[lstBxGameHash.SelectedIndex]["BNR_IMAGE"] = System.Convert.ToBase64String(byData);
 
 				SetupGameListBox();
