@@ -88,19 +88,7 @@ namespace GCManager.Tests
 			Get<OpenFileDialog>("ofd").FileName = path;
 			Timer t = new Timer();
 			t.Interval = 50;
-			t.Tick += delegate
-			{
-				foreach (Form f in Application.OpenForms)
-					if (f.Modal)
-					{
-						Button open = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
-						if (open != null)
-							open.PerformClick();
-						else
-							f.DialogResult = DialogResult.OK;
-						break;
-					}
-			};
+			t.Tick += delegate { AnswerShown(DialogResult.OK); };
 			t.Start();
 			Click("btnLoadFromFile_Click");
 			t.Stop();
@@ -148,15 +136,26 @@ namespace GCManager.Tests
 			t.Interval = 50;
 			t.Tick += delegate
 			{
-				foreach (Form f in Application.OpenForms)
-					if (f.Modal)
-					{
-						t.Stop();
-						f.DialogResult = answer;
-						break;
-					}
+				if (AnswerShown(answer))
+					t.Stop();
 			};
 			t.Start();
+		}
+
+		/// <summary>Answers the modal window that is shown, if any: an Open dialog with its Open button.</summary>
+		private static bool AnswerShown(DialogResult answer)
+		{
+			foreach (Form f in Application.OpenForms)
+				if (f.Modal)
+				{
+					Button open = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Open");
+					if (open != null)
+						open.PerformClick();
+					else
+						f.DialogResult = answer;
+					return true;
+				}
+			return false;
 		}
 
 		public void Dispose()

@@ -7,8 +7,9 @@ namespace GCManager.Tests
 {
 	/// <summary>
 	/// Writes a small disc image in the real layout: boot.bin at 0, bi2.bin at 0x440, the apploader
-	/// (0x20 bytes of header, 0x100 of code, 0x20 of trailer) at 0x2440, main.dol at 0x4000, fst.bin at 0x5000 and from 0x8000 the files opening.bnr,
-	/// docs\readme.txt, docs\notes.txt and data.bin, each on a 0x800 boundary with zeros between.
+	/// (0x20 bytes of header, 0x100 of code, 0x20 of trailer) at 0x2440, main.dol at 0x4000,
+	/// fst.bin at 0x5000 and from 0x8000 the files opening.bnr, docs\readme.txt, docs\notes.txt and
+	/// data.bin, each on a 0x800 boundary with zeros between.
 	/// With DolInFst, main.dol is listed as the last of those files and 0x4000 stays zero.
 	/// A zero gap of 0x1000 bytes follows the last file; the last 0x800 bytes hold 0x5A.
 	/// </summary>
