@@ -6,7 +6,7 @@ using System.Security.Cryptography;
 namespace LanbeRel
 {
 	/// <summary>
-	/// Provides a class representation of a Lanberel image file.
+	/// Provides a class representation of a disc image file.
 	/// </summary>
 	public class GCM
 	{
@@ -192,13 +192,10 @@ namespace LanbeRel
 
 			for (int i = 0; i < toc.files.Length; i++)
 			{
-				if (toc.files[i].ID == 0)
+				if (toc.files[i].ID == TOC.FILE_ID)
 				{
-					int amt = 0;
-					long lastpos = 0;
-
-					amt = toc.files[i].Length;
-					lastpos = toc.files[i].Pointer;
+					int amt = toc.files[i].Length;
+					long lastpos = toc.files[i].Pointer;
 
 					// Writes out the file and stores its new position in the local TOC.
 					lcltoc.files[i].Pointer = fgcm.Length;
@@ -218,7 +215,7 @@ namespace LanbeRel
 							readBytes(b, lastpos);
 							fgcm.Write(b, 0, CACHE_SIZE);
 							amt -= CACHE_SIZE;
-							lastpos += 0x10000 * 0x10;
+							lastpos += CACHE_SIZE;
 						}
 					}
 					if (amt != 0)
@@ -276,7 +273,7 @@ namespace LanbeRel
 
 			for (int i = 0; i < toc.files.Length; i++)
 			{
-				if (toc.files[i].ID == 0 && (toc.files[i].Pointer >= strtpos && toc.files[i].Pointer < ptr))
+				if (toc.files[i].ID == TOC.FILE_ID && (toc.files[i].Pointer >= strtpos && toc.files[i].Pointer < ptr))
 				{
 					ptr = toc.files[i].Pointer;
 					curindex = i;
@@ -296,7 +293,7 @@ namespace LanbeRel
 
 			for (int i = 0; i < toc.files.Length; i++)
 			{
-				if (toc.files[i].ID == 0)
+				if (toc.files[i].ID == TOC.FILE_ID)
 					sz += toc.files[i].Length;
 			}
 
@@ -428,7 +425,7 @@ namespace LanbeRel
 
 			for (int i = 0; i < toc.files.Length; i++)
 			{
-				if (toc.files[i].ID == 0)
+				if (toc.files[i].ID == TOC.FILE_ID)
 				{
 					byte[] tmp = new byte[]
 						{
@@ -448,7 +445,7 @@ namespace LanbeRel
 			{
 				if (bar != null)
 					bar.Value++;
-				if (toc.files[i].ID == 0)
+				if (toc.files[i].ID == TOC.FILE_ID)
 				{
 					int pos = (int)toc.files[i].EndPointer;
 					if (pos <= FileSize)
@@ -505,7 +502,7 @@ namespace LanbeRel
 			{
 				bar.Value	= 0;
 				bar.Minimum	= 0;
-				bar.Maximum	= (int)(FileSize / (1024*1024))+1;
+				bar.Maximum	= (int)(FileSize / CACHE_SIZE)+1;
 			}
 
 			int sz			= (int)FileSize;

@@ -10,7 +10,7 @@ namespace LanbeRel
 			{
 				if(b[i] == 0)
 				{
-					return (string)NewString(b, start, i - start);
+					return NewString(b, start, i - start);
 				}
 			}
 			return null;
