@@ -2362,8 +2362,6 @@ namespace LanbeRel
 				}
 			}
 
-			System.Int32 file_md5_int = Int32.Parse(file_md5.Substring(0,8), System.Globalization.NumberStyles.HexNumber);
-
 			// Check FILE_HASH Table
 			LanbeRel.GCWeb.GC.FILE_HASHRow fhr = ds.FILE_HASH.FindByGAME_IDGAME_REGION_IDGAME_DISK_NOGAME_VERSIONGAME_HASH_IDFILE_CRC(ghr.GAME_ID, ghr.GAME_REGION_ID, ghr.GAME_DISK_NO, ghr.GAME_VERSION, ghr.GAME_HASH_ID, file_crc);
 
@@ -2699,7 +2697,7 @@ namespace LanbeRel
 
 		private void mnuUndo_Click(object sender, System.EventArgs e)
 		{
-			System.Windows.Forms.Control source = (System.Windows.Forms.Control)((System.Windows.Forms.ContextMenu)((System.Windows.Forms.MenuItem)sender).Parent).SourceControl;
+			System.Windows.Forms.Control source = ((System.Windows.Forms.ContextMenu)((System.Windows.Forms.MenuItem)sender).Parent).SourceControl;
 
 			// TEXT
 			if( source == this.txtGameName )
